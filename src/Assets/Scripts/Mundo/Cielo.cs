@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class cielo : MonoBehaviour {
+    // Atributos Públicos
+    public Material materialCielo;
+
+	// Use this for initialization
+	void Start () {
+        RenderSettings.skybox = materialCielo;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ObstaculoH : MonoBehaviour {
+    // Atributos de acceso rápido
+    private AdministradorBusquedas administradorBusquedas;
+    private AdministradorSonidos administradorSonidos;
+
+    // Use this for initialization
+    void Start () {
+        administradorBusquedas = GameObject.Find("AdministradorBusquedas").GetComponent<AdministradorBusquedas>();
+        administradorSonidos = administradorBusquedas.getAdministradorSonidos().GetComponent<AdministradorSonidos>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+    
+    void OnTriggerEnter(Collider colisionador) {
+        if (colisionador.gameObject.tag == "ColisionadorJugador") {
+            Competidor competidor = colisionador.GetComponent<Competidor>();
+            if (competidor != null) {
+                if (competidor.esHumano()) {
+                    administradorSonidos.playSonidoColisionObstaculo();
+                    competidor.colisionarResbalar();
+                }
+            }
+        }
+    }
+}
