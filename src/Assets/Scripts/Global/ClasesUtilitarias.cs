@@ -3,7 +3,8 @@ using UnityEngine;
 public enum EModoJuego
 {
 	carrera,
-	timeAttack
+	timeAttack,
+	clasico = carrera, solo = carrera, tradicional = carrera, marathon = carrera, RaceCarrera = carrera, cuadros100 = carrera //nombres anteriores de la carrera
 }
 
 public enum EColorDialogo
@@ -50,6 +51,7 @@ public enum ETipoObjetivo
 	monedasDoradas,
 	monedasAzules,
 	dueloBlancoNegro,
+	indefinido = ninguno, sinObjetivo = ninguno //nombres anteriores de ninguno
 }
 
 public enum ETipoTriggerTutorial

@@ -61,7 +61,8 @@ public enum ETipoPartida
 	multijugador,
 	practica,
 	tutorial,
-	infinito
+	infinito,
+	nivelProgresivo = progresivo, historia = progresivo, aventura = progresivo, torneo = progresivo, normal = progresivo, exhibicion = progresivo, competencia = progresivo //nombres anteriores del modo progresivo
 }
 
 public enum EEstadoRespuesta

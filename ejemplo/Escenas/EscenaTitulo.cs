@@ -1,0 +1,14 @@
+// Escena del título.
+using UnityEngine;
+
+namespace Ejemplo
+{
+    public static class EscenaTitulo
+    {
+        public static void construir()
+        {
+            Construir.persistentes();
+            Construir.busquedas();
+        }
+    }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+// PENDIENTE (issue 4): esqueleto
+public class CreadorRuta : MonoBehaviour {
+	public void crearRuta(){ }
+}

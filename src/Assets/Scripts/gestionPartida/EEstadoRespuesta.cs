@@ -1,7 +1,0 @@
-using UnityEngine;
-
-public enum EEstadoRespuesta
-{
-    correcta,
-    incorrecta
-}

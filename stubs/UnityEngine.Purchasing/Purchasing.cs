@@ -1,0 +1,5 @@
+// PENDIENTE (issue 6): esqueleto
+namespace UnityEngine.Purchasing
+{
+    public interface IStoreListener { }
+}

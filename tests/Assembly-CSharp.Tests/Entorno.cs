@@ -1,0 +1,48 @@
+// Prepara cada prueba como un arranque nuevo del juego: motor vacío, datos guardados en una carpeta temporal,
+// singletons del juego en null y las escenas del arranque registradas.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pruebas
+{
+    public class Entorno : IDisposable
+    {
+        public readonly string carpeta = Path.Combine(Path.GetTempPath(), "pruebas-" + Guid.NewGuid().ToString("N"));
+
+        public Entorno()
+        {
+            PlayerPrefs.carpeta = carpeta;
+            Motor.registroErrores = null;
+            Motor.reiniciar();
+            foreach (FieldInfo f in typeof(DatosPartida).Assembly.GetTypes()
+                .Select(t => t.GetField("instancia", BindingFlags.Public | BindingFlags.Static)).Where(f => f != null))
+                f.SetValue(null, null);
+            Ejemplo.Escenario.registrarTodas();
+        }
+
+        // Un segundo arranque sobre los mismos datos guardados.
+        public void rearrancar()
+        {
+            PlayerPrefs.Save();
+            string c = carpeta;
+            Motor.reiniciar();
+            PlayerPrefs.carpeta = c;
+            foreach (FieldInfo f in typeof(DatosPartida).Assembly.GetTypes()
+                .Select(t => t.GetField("instancia", BindingFlags.Public | BindingFlags.Static)).Where(f => f != null))
+                f.SetValue(null, null);
+            Ejemplo.Escenario.registrarTodas();
+        }
+
+        public void Dispose()
+        {
+            Motor.reiniciar();
+            try { Directory.Delete(carpeta, true); } catch (IOException) { }
+        }
+    }
+}
