@@ -1,7 +1,9 @@
 // Ayudas para construir escenas en código: objetos, textos, botones y controles de la interfaz, los objetos que
 // persisten entre escenas y el AdministradorBusquedas de cada escena.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -71,6 +73,19 @@ namespace Ejemplo
 
         public static TextAsset archivo(string ruta) => new TextAsset(File.ReadAllText(Path.Combine(carpetaRecursos, ruta))) { name = Path.GetFileNameWithoutExtension(ruta) };
 
+        // Arte que falta: cada campo público de sonido, imagen, textura o material vacío recibe un marcador en blanco.
+        public static void rellenarArte(Component c)
+        {
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.GetValue(c) != null) continue;
+                if (f.FieldType == typeof(AudioClip)) f.SetValue(c, new AudioClip(f.Name));
+                else if (f.FieldType == typeof(Sprite)) f.SetValue(c, Sprite.Create(new Texture2D(4, 4) { name = f.Name }, new Rect(0, 0, 4, 4), Vector2.zero));
+                else if (f.FieldType == typeof(Texture2D)) f.SetValue(c, new Texture2D(4, 4) { name = f.Name });
+                else if (f.FieldType == typeof(Material)) f.SetValue(c, new Material { name = f.Name });
+            }
+        }
+
         // Los objetos que persisten entre escenas (DontDestroyOnLoad); como en Unity, cada escena los trae y los
         // repetidos se destruyen solos, aquí solo se crean si faltan.
         public static void persistentes()
@@ -84,14 +99,39 @@ namespace Ejemplo
                 app.versionProduccion = "1.0";
             }
             if (DatosPartida.instancia == null) objeto<DatosPartida>("DatosPartida");
+            if (AdministradorStrings.instancia == null)
+            {
+                var textos = objeto<AdministradorStrings>("AdministradorStrings");
+                textos.textoIngles = archivo("Textos/ingles.json");
+                textos.textoEspanol = archivo("Textos/espanol.json");
+            }
+            if (ConjuntoImagenesCargadas.instancia == null) objeto<ConjuntoImagenesCargadas>("ConjuntoImagenesCargadas");
+            if (UbicacionOnline.instancia == null) objeto<UbicacionOnline>("UbicacionOnline");
+            if (DatosBanners.instancia == null)
+            {
+                var banners = objeto<DatosBanners>("DatosBanners");
+                banners.listaDatosBanners = new List<EstructDatosBanner>();
+                banners.listaOrdenadaIndicesBannersUtilizar = new List<int>();
+                for (int i = 0; i < 3; i++)
+                {
+                    banners.listaDatosBanners.Add(new EstructDatosBanner { imagen = new Texture2D(1024, 256) { name = "banner-" + i }, nombre = "Banner " + (i + 1), colorCuadros = Color.white, colorFondo = Color.gray });
+                    banners.listaOrdenadaIndicesBannersUtilizar.Add(i);
+                }
+            }
         }
 
-        // El AdministradorBusquedas de la escena con el AdministradorDatos de la escena.
+        // El AdministradorBusquedas de la escena, con los administradores que tiene cada escena: datos, datos en
+        // línea, sonidos y anuncios. Se crea antes que el resto de la escena.
         public static AdministradorBusquedas busquedas()
         {
             var b = objeto<AdministradorBusquedas>("AdministradorBusquedas");
             b.administradorDatos = objeto("AdministradorDatos", b.gameObject);
             b.administradorDatos.AddComponent<AdministradorDatos>();
+            b.administradorDatosOnline = objeto("AdministradorDatosOnline", b.gameObject);
+            b.administradorDatosOnline.AddComponent<AdministradorDatosOnline>();
+            b.administradorSonidos = objeto("AdministradorSonidos", b.gameObject);
+            rellenarArte(b.administradorSonidos.AddComponent<AdministradorSonidos>());
+            objeto<AdministradorAnuncios>("AdministradorAnuncios", b.gameObject);
             return b;
         }
     }

@@ -7,4 +7,7 @@ public static class Escenas
 	public const string seleccionPersonaje = "seleccionPersonaje";
 	public const string seleccionEvento = "seleccionEvento";
 	public const string juego = "juego";
+	public const string tienda = "tienda";
+	public const string seleccionNivelMulti = "seleccionNivelMulti";
+	public const string verificarControles = "verificarControles";
 }
