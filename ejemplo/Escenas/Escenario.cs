@@ -11,6 +11,7 @@ namespace Ejemplo
         public static void registrarTodas()
         {
             if (SitiosLocales.baseActual == null) SitiosLocales.apuntar(null);
+            PistasJuego.registrar();
             Motor.registrarEscena(splash, EscenaSplash.construir);
             Motor.registrarEscena(Escenas.configuracion, EscenaConfiguracion.construir);
             Motor.registrarEscena(Escenas.titulo, EscenaTitulo.construir);
