@@ -7,9 +7,9 @@ using UnityEngine.UI;
 public class ControlTiempoRegresivo : MonoBehaviour 
 {
     public float segundosIniciales = 30f;
-    public float segundosPorRespuestaCorrecta = 2f;
+    public float segundosPorRespuestaCorrecta = 1f;
     public float segundosPorRespuestaIncorrecta = 3f;
-    public float segundosPorVuelta = 10f;
+    public float segundosPorVuelta = 3f;
     public Text lblTiempoRestante;
 
     AdministradorBusquedas administradorBusquedas;

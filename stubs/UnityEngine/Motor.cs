@@ -84,8 +84,7 @@ namespace UnityEngine
         public static void avanzarFrame()
         {
             Time.Avanzar(pasoFrame);
-            foreach (MonoBehaviour b in comportamientos.ToList())
-                if (b.enEnable && !b.iniciado && !b.destruido) { b.iniciado = true; Llamar(b, "Start", null, false); }
+            IniciarPendientes();
             if (Time.fixedDeltaTime > 0)
             {
                 acumuladorFijo += Time.deltaTime;
@@ -121,6 +120,13 @@ namespace UnityEngine
                 cargarEscena(e);
             }
             Input.FinDeFrame();
+        }
+
+        // Start de los comportamientos habilitados que aún no lo corrieron (antes de cualquier Update o clic del cuadro).
+        static void IniciarPendientes()
+        {
+            foreach (MonoBehaviour b in comportamientos.ToList())
+                if (b.enEnable && !b.iniciado && !b.destruido) { b.iniciado = true; Llamar(b, "Start", null, false); }
         }
 
         // Corre cuadros hasta que el programa sale o pasa el límite; devuelve los cuadros corridos.
@@ -176,6 +182,7 @@ namespace UnityEngine
         public static bool clic(GameObject go)
         {
             if (go is null || !go.activeInHierarchy) return false;
+            IniciarPendientes();   // en Unity el EventSystem procesa el clic en su Update, después de los Start del cuadro
             EventSystems.EventSystem.current ??= new EventSystems.EventSystem();
             EventSystems.EventSystem.current.currentSelectedGameObject = go;
             var datos = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { pointerPress = go };
