@@ -1,0 +1,99 @@
+// Los modos y objetivos de la carrera: time attack con su reloj, el modo infinito, las monedas doradas y azules y el
+// duelo blanco y negro.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Pruebas
+{
+    public class ModosPruebas
+    {
+        static int segundos(Text reloj) => int.Parse(reloj.text.Substring(reloj.text.IndexOf(':') + 1));
+
+        static string vueltas() => Carrera.texto("PanelIndicadores/TxtNumeroVuelta").text;
+
+        [Fact]
+        public void TimeAttackElRelojSubeConAciertosYVueltasBajaConErroresYAlAcabarSeGanaPorVueltas()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.timeAttack, ETipoObjetivo.vueltas, 1, 3, false, ETipoPregunta.suma);
+            Carrera.iniciar();
+            Text reloj = Carrera.texto("PanelIndicadores/TxtTiempoRestante");
+            Assert.Equal("timeLeft: 30", reloj.text);
+            Carrera.contestar(true);
+            Assert.Equal(31, segundos(reloj));
+            Carrera.contestar(false);
+            Assert.Equal(28, segundos(reloj));
+
+            int antes = 0;
+            Assert.True(Carrera.correrContestando(true, () => { if (vueltas() == "laps: 0/1") antes = segundos(reloj); return vueltas() == "laps: 1/1"; }, 1500));
+            Assert.True(segundos(reloj) >= antes + 2);
+
+            Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
+            Assert.Equal("timeLeft: 0", reloj.text);
+            Assert.Equal("levelCleared", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            string puntos = Carrera.texto("PanelIndicadores/TxtPuntuacion").text;
+            Assert.True(int.Parse(puntos) > 100);
+            Assert.Equal(puntos, Carrera.resultado("PanelResultados/LblPuntuacionValor").text);
+            Assert.Equal(1, AdministradorDatos.instancia.getDatosNiveles()[0].dificultad);
+            Assert.Empty(Motor.errores);
+        }
+
+        [Fact]
+        public void ElModoInfinitoCorreSinPCHastaQueSeAcabaElTiempoYPuntuaPorDistancia()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.infinito, EModoJuego.timeAttack, ETipoObjetivo.ninguno, 0, 3, false,
+                ETipoPregunta.suma, ETipoPregunta.resta, ETipoPregunta.multiplicacion, ETipoPregunta.division);
+            Carrera.iniciar();
+            Assert.False(Carrera.busquedas().getJugadoresPC().activeSelf);
+            Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
+            string puntos = Carrera.texto("PanelIndicadores/TxtPuntuacion").text;
+            Assert.True(int.Parse(puntos) > 0);
+            Assert.Equal(puntos, Carrera.resultado("PanelResultados/LblPuntuacionValor").text);
+            Assert.Empty(Motor.errores);
+        }
+
+        // Una carrera de una vuelta sin PC (siempre primer lugar) en la que el jugador recoge monedas antes de llegar.
+        static string carreraConMonedas(ETipoObjetivo objetivo, int necesarias, int recogidas)
+        {
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, objetivo, necesarias, 1, false, ETipoPregunta.suma);
+            Carrera.iniciar();
+            Collider jugador = Carrera.jugador().GetComponentInChildren<Competidor>().GetComponent<Collider>();
+            MonoBehaviour[] monedas = objetivo == ETipoObjetivo.monedasAzules ? Object.FindObjectsOfType<MonedaAzul>() : Object.FindObjectsOfType<Moneda>();
+            for (int i = 0; i < recogidas; i++) monedas[i].SendMessage("OnTriggerEnter", jugador);
+            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
+            return Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text;
+        }
+
+        [Fact]
+        public void ConMonedasDoradasFaltaAlcanzarElObjetivoYConLasAzulesSeGana()
+        {
+            using (var entorno = new Entorno())
+            {
+                Assert.Equal("levelFailed", carreraConMonedas(ETipoObjetivo.monedasDoradas, 2, 1));
+                Assert.Equal("x 1", Carrera.texto("PanelIndicadores/PanelMonedas/TxtMonedas").text);
+            }
+            using (var entorno = new Entorno())
+            {
+                Assert.Equal("levelCleared", carreraConMonedas(ETipoObjetivo.monedasAzules, 1, 1));
+                Assert.Equal("x 1/8", Carrera.texto("PanelIndicadores/PanelMonedasAzules/TxtMonedas").text);
+                Assert.Empty(Motor.errores);
+            }
+        }
+
+        [Fact]
+        public void EnElDueloCorrenSoloDosPCQueDejanObstaculosYGanaElPrimero()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.dueloBlancoNegro, 1, 1, true, ETipoPregunta.suma);
+            Carrera.iniciar();
+            Transform pcs = Carrera.busquedas().getJugadoresPC().transform;
+            for (int i = 1; i <= 5; i++) Assert.Equal(i == 1 || i == 5, pcs.Find("PC-" + i).gameObject.activeSelf);
+            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
+            Assert.True(Carrera.busquedas().getContenedorObstaculos().transform.childCount >= 2);
+            Assert.Equal("levelCleared", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Empty(Motor.errores);
+        }
+    }
+}
