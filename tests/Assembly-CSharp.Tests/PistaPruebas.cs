@@ -1,0 +1,106 @@
+// Los competidores PC y la pista: la dificultad y los colores de los PC, su cambio de carril, el puesto según el
+// recorrido, el armado de la pista y lo que hace cada objeto de la pista cuando le llega el mensaje de trigger o colisión.
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Pruebas
+{
+    public class PistaPruebas
+    {
+        static Competidor competidor(string pc) => Carrera.busquedas().getJugadoresPC().transform.Find(pc).GetComponentInChildren<Competidor>();
+
+        static void tocar<T>(T objeto, Competidor c, string mensaje = "OnTriggerEnter") where T : Component =>
+            objeto.SendMessage(mensaje, mensaje == "OnTriggerEnter" ? c.GetComponent<Collider>() : (object)new Collision(c.GetComponent<Collider>()));
+
+        [Fact]
+        public void LosPCTomanLaDificultadYColoresDistintosCorrenYVanACarrilesSeguros()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.posicion, 1, 3, true, ETipoPregunta.suma).dificultad = 3;
+            Carrera.iniciar();
+            GameObject pcs = Carrera.busquedas().getJugadoresPC();
+            var campeon = pcs.GetComponent<AsignarDificultadJugadoresPC>().listaConfiguracionDificultad[3];
+            var esperada = pcs.GetComponentInChildren<ControlPCDuelo>().incrementarDificultadCompetidor(campeon);   // ControlPC lo aplica siempre
+            var colores = new HashSet<string>();
+            foreach (ControlPC pc in pcs.GetComponentsInChildren<ControlPC>())
+            {
+                Assert.Equal((esperada.limiteInferiorTiempo, esperada.limiteSuperiorTiempo, esperada.probabilidadCorrecto),
+                    (pc.configuracion.limiteInferiorTiempo, pc.configuracion.limiteSuperiorTiempo, pc.configuracion.probabilidadCorrecto));
+                colores.Add(pc.GetComponentInChildren<MeshRenderer>().material.name);
+            }
+            Assert.Equal(5, colores.Count);
+            Assert.DoesNotContain("Estilo-0", colores);   // el color del jugador
+            Assert.DoesNotContain("Estilo-9", colores);   // las armaduras blanca y negra quedan para el jugador
+            Assert.DoesNotContain("Estilo-10", colores);
+
+            Motor.ejecutar(250);   // el jugador no contesta: los cinco PC lo pasan
+            Assert.Equal("6", Carrera.texto("PanelIndicadores/TxtPuesto").text);
+
+            Competidor pc1 = competidor("PC-1");
+            tocar(Object.FindObjectOfType<MoverACarrilesSeguros>(), pc1);
+            Motor.ejecutar(40);
+            Assert.InRange(pc1.getMovimientoIzqDer().transform.localPosition.x, -2.01f, 2.01f);
+            tocar(Object.FindObjectOfType<MoverACarrilInicial>(), pc1);
+            Motor.ejecutar(50);
+            Assert.Equal(-6f, pc1.getMovimientoIzqDer().transform.localPosition.x, 2);
+            Assert.Empty(Motor.errores);
+        }
+
+        [Fact]
+        public void LaPistaSeArmaConSusObjetosYCadaObjetoActuaSobreElCompetidor()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.posicion, 1, 3, true, ETipoPregunta.multiplicacion);
+            Carrera.iniciar();
+            Assert.Equal(25, Carrera.busquedas().getRuta().transform.childCount);
+            ContenedorSegmentos[] segmentos = Object.FindObjectsOfType<ContenedorSegmentos>();
+            Assert.Equal(4, segmentos.Length);
+            Transform segmento = segmentos[0].transform.GetChild(0);
+            Assert.StartsWith("Plataforma-", segmento.Find("Plataforma").GetComponent<MeshRenderer>().material.name);
+            Assert.Equal(4, Object.FindObjectOfType<ContenedorObjetos>().transform.childCount);   // el patrón y sus 3 objetos
+
+            Competidor jugador = Carrera.jugador().GetComponentInChildren<Competidor>();
+            Moneda moneda = Object.FindObjectOfType<Moneda>();
+            tocar(moneda, jugador);
+            Assert.Equal(1, jugador.getMonedas());
+            Assert.False(moneda.gameObject.activeSelf);
+            tocar(Object.FindObjectOfType<Obstaculo>(), jugador);
+            Assert.Equal(EEstadoCompetidor.Resbalando, jugador.getEstadoCompetidor());
+            Assert.Equal(0, jugador.getMonedas());
+
+            var obstaculoH = (GameObject)Object.Instantiate(Ejemplo.PistasJuego.obstaculoH);
+            var hielo = (GameObject)Object.Instantiate(Ejemplo.PistasJuego.prefabsObjetos[(int)ETipoObjeto.BloqueHielo]);
+            Motor.avanzarFrame();
+            tocar(obstaculoH.GetComponent<ObstaculoH>(), competidor("PC-1"));
+            Assert.Equal(EEstadoCompetidor.Normal, competidor("PC-1").getEstadoCompetidor());
+            tocar(hielo.GetComponent<BloqueHielo>(), competidor("PC-1"), "OnCollisionEnter");
+            tocar(Object.FindObjectOfType<BloqueLiviano>(), competidor("PC-2"), "OnCollisionEnter");
+            Assert.Equal(EEstadoCompetidor.Resbalando, competidor("PC-1").getEstadoCompetidor());
+            Assert.Equal(EEstadoCompetidor.Resbalando, competidor("PC-2").getEstadoCompetidor());
+            tocar(Object.FindObjectOfType<PanelIncrementoVelocidad>(), competidor("PC-3"));
+            Assert.True(competidor("PC-3").getMovimientoRuta().particulasTurbo.isPlaying);
+
+            tocar(Object.FindObjectOfType<ObjetoCambiarPregunta>(), jugador);
+            Assert.Contains(" + ", Carrera.pregunta());
+
+            MovimientoRuta pc4 = competidor("PC-4").getMovimientoRuta();
+            tocar(Object.FindObjectOfType<DetenerJugadores>(), competidor("PC-4"));
+            float recorrido = pc4.getPorcentajeTotalRecorrido();
+            Transform anterior = segmento;
+            tocar(Object.FindObjectOfType<RecargarSegmentos>(), jugador);
+            Motor.ejecutar(160);
+            Assert.Equal(recorrido, pc4.getPorcentajeTotalRecorrido());
+            Assert.True(anterior == null && segmentos[0].transform.childCount == 1);   // el segmento se cambió por otro
+
+            CaidaAlVacio vacio = Object.FindObjectOfType<CaidaAlVacio>();
+            tocar(vacio, competidor("PC-5"));
+            Assert.Equal(6, competidor("PC-5").GetComponentInParent<PosicionEnCarrera>().getPosicion());
+            tocar(vacio, jugador);
+            Assert.Equal(EstadoJuego.PreparacionFinNivel, Carrera.juego().getEstado());
+            Assert.False(Carrera.busquedas().getPanelJugador1().transform.Find("PanelPregunta").gameObject.activeSelf);
+            Assert.Equal("levelFailed", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Empty(Motor.errores);
+        }
+    }
+}
