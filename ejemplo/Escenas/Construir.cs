@@ -99,6 +99,7 @@ namespace Ejemplo
                 app.versionProduccion = "1.0";
             }
             if (DatosPartida.instancia == null) objeto<DatosPartida>("DatosPartida");
+            if (AdministradorIAP.instancia == null) objeto<AdministradorIAP>("AdministradorIAP");
             if (AdministradorStrings.instancia == null)
             {
                 var textos = objeto<AdministradorStrings>("AdministradorStrings");
