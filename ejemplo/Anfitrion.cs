@@ -1,9 +1,10 @@
 // La parte del anfitrión que toca al usuario: imprime las escenas que se abren y los textos que cambian, y aplica
 // las órdenes de la entrada, una tras otra:
 //   click <objeto>         invoca el onClick del botón (o cambia el Toggle) cuando el objeto está activo y habilitado
-//   type <objeto> <texto>  escribe el texto en el InputField
+//   type <objeto> <texto>  escribe el texto en el InputField (en un Slider, fija el valor)
 //   key <KeyCode>          pulsa una tecla durante un cuadro
 //   wait <segundos>        deja pasar ese tiempo de juego
+//   look <objeto>          imprime los textos que se ven dentro del objeto (los de un panel recién abierto)
 // Una orden cuyo objeto aún no está en la escena espera a que aparezca (hasta 60 s de juego).
 using System;
 using System.Collections.Concurrent;
@@ -64,6 +65,8 @@ namespace Ejemplo
 
         void aplicarOrdenes()
         {
+            // el usuario actúa sobre una escena ya mostrada: no antes de su primer cuadro (sus Start)
+            if (Time.timeSinceLevelLoad <= 0) return;
             while (true)
             {
                 if (ordenActual == null)
@@ -80,6 +83,7 @@ namespace Ejemplo
                     salida.WriteLine("(no se pudo: " + ordenActual + ")");
                 }
                 ordenActual = null;
+                return; // una orden por cuadro, como un usuario: la siguiente ya ve lo que hizo esta
             }
         }
 
@@ -104,10 +108,20 @@ namespace Ejemplo
                 case "type":
                 {
                     GameObject go = GameObject.Find(partes[1]);
+                    Slider deslizador = go == null ? null : go.GetComponent<Slider>();
+                    if (deslizador != null && deslizador.interactable) { deslizador.value = float.Parse(partes[2], System.Globalization.CultureInfo.InvariantCulture); return true; }
                     InputField campo = go == null ? null : go.GetComponent<InputField>();
                     if (campo == null) return false;
                     campo.text = partes.Length > 2 ? partes[2] : "";
                     campo.onEndEdit.Invoke(campo.text);
+                    return true;
+                }
+                case "look":
+                {
+                    GameObject go = GameObject.Find(partes[1]);
+                    if (go == null) return false;
+                    foreach (Text t in go.GetComponentsInChildren<Text>())
+                        if (t.gameObject.activeInHierarchy) salida.WriteLine("[" + t.name + "] " + t.text);
                     return true;
                 }
                 case "key":

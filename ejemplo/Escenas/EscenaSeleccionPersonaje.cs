@@ -1,5 +1,7 @@
-// Escena seleccionPersonaje.
+// Escena de selección del color del corredor: anterior / siguiente, jugar (a la carrera) y regresar al título.
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Ejemplo
 {
@@ -8,7 +10,31 @@ namespace Ejemplo
         public static void construir()
         {
             Construir.persistentes();
-            Construir.busquedas();
+            AdministradorBusquedas busquedas = Construir.busquedas();
+            busquedas.estilosJugadores = PanelesComunes.estilosJugadores(busquedas.gameObject).gameObject;
+
+            // el corredor que se muestra, con el traje y el casco que cambian de material
+            GameObject corredor = Construir.objeto("Corredor");
+            var jugadorColor = corredor.AddComponent<JugadorColor>();
+            jugadorColor.listaComponentesColor = new List<EstructColorJugador>();
+            foreach (string parte in new[] { "Traje", "Casco" })
+            {
+                GameObject pieza = Construir.objeto(parte, corredor);
+                var material = new Material { name = "Base-" + parte };
+                pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
+                jugadorColor.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
+            }
+
+            GameObject canvas = Construir.ui("Canvas");
+            var gui = Construir.objeto<GUISeleccionColor>("GUISeleccionColor", canvas);
+            gui.jugadorColor = jugadorColor;
+            gui.conjuntoPistasCarrera = Construir.objeto<ConjuntoDatosPartida>("ConjuntoDatosPartida");
+            gui.panelLoading = PanelesComunes.panelLoading(canvas);
+            Construir.boton("BtnColorAnterior", canvas, gui.seleccionarColorAnterior);
+            Construir.boton("BtnColorSiguiente", canvas, gui.seleccionarColorSiguiente);
+            Button jugar = Construir.boton("BtnJugar", canvas, gui.btnJugar_Click);
+            gui.lblJugar = Construir.texto("LblJugar", jugar.gameObject);
+            Construir.boton("BtnRegresar", canvas, gui.btnRegresar_Click);
         }
     }
 }

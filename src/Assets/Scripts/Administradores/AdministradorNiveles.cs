@@ -121,7 +121,7 @@ public class AdministradorNiveles : MonoBehaviour {
 		DatosPartida.instancia.objetivo = estructNivel.objetivo;
 		DatosPartida.instancia.codigoPista = estructNivel.codigoPista;
 		DatosPartida.instancia.codigoObjetos = estructNivel.codigoObjetos;
-		DatosPartida.instancia.indiceDesafio = estructNivel.indiceDesafio;
+		DatosPartida.instancia.indiceDesafio = indiceDesafio;
 		DatosPartida.instancia.totalVueltas = estructNivel.totalVueltas;
 		DatosPartida.instancia.utilizarJugadoresPC = estructNivel.utilizarJugadoresPC;
 		DatosPartida.instancia.suma = estructNivel.suma;
