@@ -23,11 +23,12 @@ namespace Ejemplo
         readonly System.Collections.Generic.Dictionary<Slider, int> decimos = new System.Collections.Generic.Dictionary<Slider, int>();
         string ordenActual;
         float esperaHasta = -1, limiteOrden;
+        int cuadroCarga;
 
         public Anfitrion(TextWriter salida)
         {
             this.salida = salida;
-            Motor.alCargarEscena += e => salida.WriteLine("== escena: " + e + " ==");
+            Motor.alCargarEscena += e => { salida.WriteLine("== escena: " + e + " =="); cuadroCarga = Time.frameCount; };
             Motor.alCambiarTexto += t => { if (t.gameObject.activeInHierarchy) salida.WriteLine("[" + t.name + "] " + t.text); };
             // las barras se muestran cada 10 %
             Motor.alCambiarDeslizador += s =>
@@ -66,7 +67,7 @@ namespace Ejemplo
         void aplicarOrdenes()
         {
             // el usuario actúa sobre una escena ya mostrada: no antes de su primer cuadro (sus Start)
-            if (Time.timeSinceLevelLoad <= 0) return;
+            if (Time.frameCount == cuadroCarga) return;
             while (true)
             {
                 if (ordenActual == null)

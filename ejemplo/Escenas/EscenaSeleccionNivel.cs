@@ -55,7 +55,7 @@ namespace Ejemplo
             gui.lblCamino = Construir.texto("LblCamino", canvas);
             gui.contenedorPistas = Construir.ui("ContenedorCaminos", canvas);
             gui.contenedorPistas.AddComponent<VerticalLayoutGroup>().spacing = 10;
-            string[] simbolos = { "+", "-", "x", "/", "Mix" };
+            string[] simbolos = { "+", "-", "x", "/", "+-x/" };
             for (int i = 0; i < simbolos.Length; i++)
             {
                 Button btn = Construir.boton("BtnCamino-" + i, gui.contenedorPistas, gui.btnSeleccionPista);
