@@ -14,15 +14,7 @@ namespace Ejemplo
 
         public static void construir(AdministradorBusquedas b, ConfiguracionPartida configuracion)
         {
-            var estilos = Construir.objeto<EstilosJugadores>("EstilosJugadores");
-            estilos.listaEstilosJugador = new List<EstructEstiloJugador>();
-            for (int i = 0; i < 11; i++)   // 9 y 10: las armaduras blanca y negra
-                estilos.listaEstilosJugador.Add(new EstructEstiloJugador
-                {
-                    listaMateriales = new List<Material> { new Material { name = "Estilo-" + i } },
-                    imagenCara = Sprite.Create(new Texture2D(4, 4) { name = "Cara-" + i }, new Rect(0, 0, 4, 4), Vector2.zero)
-                });
-            b.estilosJugadores = estilos.gameObject;
+            b.estilosJugadores = PanelesComunes.estilosJugadores(b.gameObject).gameObject;
 
             configuracion.listaJugadoresH = new List<GameObject>();
             configuracion.listaCamaras = new List<GameObject>();
@@ -100,15 +92,19 @@ namespace Ejemplo
             carrilGo.AddComponent<MovimientoIzqDer>().indiceCarrilInicial = carril;
             carrilGo.AddComponent<MovimientoGirar>();
             GameObject modelo = Construir.objeto("Modelo", carrilGo);
-            GameObject cuerpo = Construir.objeto("Cuerpo", modelo);
-            cuerpo.AddComponent<MeshRenderer>();
             modelo.AddComponent<Animator>();
             modelo.AddComponent<AnimacionJugador>();
             modelo.AddComponent<MovimientoFrente>().movimientoRuta = ruta;
-            modelo.AddComponent<JugadorColor>().listaComponentesColor = new List<EstructColorJugador>
+            // el traje y el casco, que cambian de material con el estilo del corredor
+            var color = modelo.AddComponent<JugadorColor>();
+            color.listaComponentesColor = new List<EstructColorJugador>();
+            foreach (string parte in new[] { "Traje", "Casco" })
             {
-                new EstructColorJugador { componente = cuerpo, indiceMaterial = 0, material = new Material { name = "Estilo-0" } }
-            };
+                GameObject pieza = Construir.objeto(parte, modelo);
+                var material = new Material { name = "Base-" + parte };
+                pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
+                color.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
+            }
             ruta.objetoFisico = modelo;
             GameObject colisionador = Construir.objeto("Colisionador", carrilGo);
             colisionador.tag = Tags.colisionadorJugador;

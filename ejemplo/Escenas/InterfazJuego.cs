@@ -43,10 +43,10 @@ namespace Ejemplo
             ui.golayoutPanelAcciones1Mano = anclas("LayoutPanelAcciones1Mano", canvas, new Vector2(0.6f, 0), new Vector2(1, 0));
             ui.golayoutPanelAcciones2Manos = anclas("LayoutPanelAcciones2Manos", canvas, new Vector2(0, 0), new Vector2(1, 0));
 
-            menuPausa(canvas, ui);
-            menuVictoriaDerrota(canvas, ui);
-            b.panelDialogo = Construir.ui("PanelDialogo", canvas);
-            b.panelDialogo.AddComponent<Dialogo>();
+            PanelLoading cargando = PanelesComunes.panelLoading(canvas);
+            menuPausa(canvas, ui).panelLoading = cargando;
+            menuVictoriaDerrota(canvas, ui).panelLoading = cargando;
+            b.panelDialogo = PanelesComunes.dialogo(canvas).gameObject;
             return canvas;
         }
 
@@ -201,7 +201,7 @@ namespace Ejemplo
         }
 
         // GUIPausa queda en un objeto siempre activo (el botón de pausa lo llama); su panel se muestra en pausa.
-        static void menuPausa(GameObject canvas, AdministradorUI ui)
+        static GUIPausa menuPausa(GameObject canvas, AdministradorUI ui)
         {
             var pausa = Construir.objeto<GUIPausa>("GUIPausa", canvas);
             pausa.colorBtnSeleccionado = verde; pausa.colorBtnNormal = Color.white; pausa.colorBtnDeshabilitado = gris;
@@ -220,9 +220,10 @@ namespace Ejemplo
             nombrarEtiquetas(panel);
             estado(ui, ui.btnPausa, EstadoJuego.Activo);
             estado(ui, panel, EstadoJuego.EnPausa);
+            return pausa;
         }
 
-        static void menuVictoriaDerrota(GameObject canvas, AdministradorUI ui)
+        static GUIMenuVictoriaDerrota menuVictoriaDerrota(GameObject canvas, AdministradorUI ui)
         {
             GameObject panel = Construir.ui("PanelMenuVictoriaDerrota", canvas);
             var menu = panel.AddComponent<GUIMenuVictoriaDerrota>();
@@ -233,6 +234,7 @@ namespace Ejemplo
             menu.lblReiniciar = Construir.texto("LblReiniciar", menu.btnReiniciar);
             menu.lblContinuar = Construir.texto("LblSiguiente", menu.btnContinuar);
             estado(ui, panel, EstadoJuego.FinNivel);
+            return menu;
         }
 
         // Las etiquetas de los botones del menú de pausa llevan el nombre de su botón con "Lbl" en vez de "Btn".

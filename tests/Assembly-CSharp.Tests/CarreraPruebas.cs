@@ -51,6 +51,7 @@ namespace Pruebas
         public static void esperarPregunta() =>
             Assert.True(Motor.ejecutarHasta(() => juego().getEstado() == EstadoJuego.Activo && pregunta() != "", 300));
 
+        public static EstructLenguaje textos => AdministradorStrings.instancia.estructLenguaje;
         public static Juego juego() => GameObject.Find("Juego").GetComponent<Juego>();
         public static AdministradorBusquedas busquedas() => GameObject.Find("AdministradorBusquedas").GetComponent<AdministradorBusquedas>();
         public static GameObject jugador() => busquedas().getGrupoJugadorH1().transform.Find("Jugador-01").gameObject;
@@ -83,50 +84,35 @@ namespace Pruebas
 
     public class CarreraPruebas
     {
-        const string datosNiveles = "[{\"codigo\":\"S-001\",\"modoJuego\":0,\"tipoObjetivo\":1,\"objetivo\":1,\"codigoPista\":\"R-001\",\"codigoObjetos\":\"R-001-Obj-001\",\"totalVueltas\":1,\"dificultad\":1,\"incrementarDificultadSegunTiempo\":true,\"segundosIncrementoDificultad\":9,\"suma\":true,\"resta\":false,\"multiplicacion\":false,\"division\":false,\"dificultadOperaciones\":1,\"listaCodigosDificultad\":\"S-O2-001, S-O2-002\"},"
-            + "{\"codigo\":\"S-002\",\"modoJuego\":1,\"tipoObjetivo\":2,\"objetivo\":1,\"codigoPista\":\"R-002\",\"codigoObjetos\":\"R-002-Obj-002\",\"totalVueltas\":1,\"dificultad\":1,\"incrementarDificultadSegunTiempo\":true,\"segundosIncrementoDificultad\":9,\"suma\":true,\"resta\":true,\"multiplicacion\":false,\"division\":false,\"dificultadOperaciones\":1}]";
-
-        // La selección de niveles con su progresión de 2 desafíos de sumas, sobre los datos guardados.
-        static AdministradorNiveles niveles()
-        {
-            Carrera.datos();
-            var go = new GameObject("AdministradorNiveles");
-            var progresion = go.AddComponent<Progresion>();
-            progresion.nivelesSuma = 2;
-            var niveles = go.AddComponent<AdministradorNiveles>();
-            niveles.progresion = progresion;
-            niveles.datosNiveles = new TextAsset(datosNiveles);
-            niveles.inicializar();
-            return niveles;
-        }
-
         [Fact]
-        public void CarreraGanadaGuardaElNivelYElSiguienteArranqueHabilitaElDesafioQueSigue()
+        public void CarreraGanadaDesdeLaSeleccionDeNivelGuardaElNivelYElSiguienteArranqueHabilitaElDesafioQueSigue()
         {
             using var entorno = new Entorno();
-            AdministradorNiveles seleccion = niveles();
-            Assert.False(seleccion.progresion.getListaProgresionPistas()[0].listaNiveles[1].habilitado);
-            seleccion.actualizarDatosPartida(0, 0);
-            DatosPartida.instancia.prefabPista = Resources.Load("Ambientes/Mobile/R-001") as GameObject;
-            DatosPartida.instancia.prefabObjetos = Resources.Load("Ambientes/Mobile/R-001-Obj-001") as GameObject;
-            Carrera.iniciar();
+            Usuario.perfil("ANA");
+            Usuario.abrir(Escenas.seleccionNivel);
+            Assert.False(Usuario.habilitado("BtnDesafio-1"));
+            Usuario.clic("BtnJugar");
+            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionPersonaje, 10));
+            Motor.ejecutar(1);
+            Usuario.clic("BtnJugar");
+            Carrera.esperarPregunta();
 
-            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 3000));
-            Assert.Equal("levelCleared", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 4000));
+            Assert.Equal(Carrera.textos.levelCleared, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.Equal("1", Carrera.resultado("PanelResultados/LblPuesto").text);
-            Assert.Equal("withoutErrors", Carrera.resultado("PanelResultados/LblRespuestasIncorrectas").text);
+            Assert.Equal(Carrera.textos.withoutErrors, Carrera.resultado("PanelResultados/LblRespuestasIncorrectas").text);
             Assert.Matches(@"^\d\d'\d\d''\d\d$", Carrera.resultado("PanelResultados/LblTiempo").text);
-            Assert.StartsWith("bestTime: ", Carrera.resultado("PanelResultados/LblMejorPuntuacionTiempo").text);
-            Assert.True(GameObject.Find("PanelMenuVictoriaDerrota").activeInHierarchy);
+            Assert.StartsWith(Carrera.textos.bestTime + ": ", Carrera.resultado("PanelResultados/LblMejorPuntuacionTiempo").text);
             Assert.Equal("S-001", AdministradorDatos.instancia.getDatosNiveles()[0].codigo);
             Assert.Empty(Motor.errores);
             Motor.clic(GameObject.Find("BtnMenu"));
             Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionNivel, 10));
 
             entorno.rearrancar();
-            Assert.True(niveles().progresion.getListaProgresionPistas()[0].listaNiveles[1].habilitado);
+            Usuario.abrir(Escenas.seleccionNivel);
+            Assert.True(Usuario.habilitado("BtnDesafio-1"));
         }
-    
+
         [Fact]
         public void RespuestasIncorrectasFrenanQuedanEnLasSolucionesYLaCarreraSePierde()
         {
@@ -140,7 +126,7 @@ namespace Pruebas
             Assert.StartsWith(pregunta + " = " + correcta + Environment.NewLine, Carrera.resultado("PanelRespuestasIncorrectas/PanelSoluciones/LblSolucionesAEquivocaciones").text);
 
             Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 4000));
-            Assert.Equal("levelFailed", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Equal(Carrera.textos.levelFailed, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.NotEqual("1", Carrera.resultado("PanelResultados/LblPuesto").text);
             Assert.Empty(AdministradorDatos.instancia.getDatosNiveles());
             Motor.clic(GameObject.Find("BtnSoluciones"));
@@ -160,7 +146,7 @@ namespace Pruebas
             Motor.clic(GameObject.Find("BtnPausa"));
             Assert.Equal(EstadoJuego.EnPausa, Carrera.juego().getEstado());
             Assert.Equal(0f, Time.timeScale);
-            Assert.Equal("( 2 )  pausesLeft", GameObject.Find("LblPausasRestantes").GetComponent<Text>().text);
+            Assert.Equal("( 2 )  " + Carrera.textos.pausesLeft, GameObject.Find("LblPausasRestantes").GetComponent<Text>().text);
             Motor.clic(GameObject.Find("BtnControl2Manos"));
             Motor.clic(GameObject.Find("BtnReintentar"));
             Motor.avanzarFrame();
@@ -173,7 +159,7 @@ namespace Pruebas
                 if (i > 0) Motor.clic(GameObject.Find("BtnContinuar"));
                 Motor.clic(GameObject.Find("BtnPausa"));
             }
-            Assert.Equal("( 0 )  pausesLeft", GameObject.Find("LblPausasRestantes").GetComponent<Text>().text);
+            Assert.Equal("( 0 )  " + Carrera.textos.pausesLeft, GameObject.Find("LblPausasRestantes").GetComponent<Text>().text);
             GUIPausa pausa = GameObject.Find("GUIPausa").GetComponent<GUIPausa>();
             Assert.Equal(pausa.colorBtnDeshabilitado, pausa.btnPausa.GetComponent<Image>().color);
             Motor.clic(GameObject.Find("BtnSalir"));

@@ -19,19 +19,19 @@ namespace Pruebas
             Carrera.partida(ETipoPartida.progresivo, EModoJuego.timeAttack, ETipoObjetivo.vueltas, 1, 3, false, ETipoPregunta.suma);
             Carrera.iniciar();
             Text reloj = Carrera.texto("PanelIndicadores/TxtTiempoRestante");
-            Assert.Equal("timeLeft: 30", reloj.text);
+            Assert.Equal(Carrera.textos.timeLeft + ": 30", reloj.text);
             Carrera.contestar(true);
             Assert.Equal(31, segundos(reloj));
             Carrera.contestar(false);
             Assert.Equal(28, segundos(reloj));
 
             int antes = 0;
-            Assert.True(Carrera.correrContestando(true, () => { if (vueltas() == "laps: 0/1") antes = segundos(reloj); return vueltas() == "laps: 1/1"; }, 1500));
+            Assert.True(Carrera.correrContestando(true, () => { if (vueltas().EndsWith(" 0/1")) antes = segundos(reloj); return vueltas().EndsWith(" 1/1"); }, 1500));
             Assert.True(segundos(reloj) >= antes + 2);
 
             Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
-            Assert.Equal("timeLeft: 0", reloj.text);
-            Assert.Equal("levelCleared", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Equal(Carrera.textos.timeLeft + ": 0", reloj.text);
+            Assert.Equal(Carrera.textos.levelCleared, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             string puntos = Carrera.texto("PanelIndicadores/TxtPuntuacion").text;
             Assert.True(int.Parse(puntos) > 100);
             Assert.Equal(puntos, Carrera.resultado("PanelResultados/LblPuntuacionValor").text);
@@ -71,12 +71,14 @@ namespace Pruebas
         {
             using (var entorno = new Entorno())
             {
-                Assert.Equal("levelFailed", carreraConMonedas(ETipoObjetivo.monedasDoradas, 2, 1));
+                string resultado = carreraConMonedas(ETipoObjetivo.monedasDoradas, 2, 1);
+                Assert.Equal(Carrera.textos.levelFailed, resultado);
                 Assert.Equal("x 1", Carrera.texto("PanelIndicadores/PanelMonedas/TxtMonedas").text);
             }
             using (var entorno = new Entorno())
             {
-                Assert.Equal("levelCleared", carreraConMonedas(ETipoObjetivo.monedasAzules, 1, 1));
+                string resultado = carreraConMonedas(ETipoObjetivo.monedasAzules, 1, 1);
+                Assert.Equal(Carrera.textos.levelCleared, resultado);
                 Assert.Equal("x 1/8", Carrera.texto("PanelIndicadores/PanelMonedasAzules/TxtMonedas").text);
                 Assert.Empty(Motor.errores);
             }
@@ -92,7 +94,7 @@ namespace Pruebas
             for (int i = 1; i <= 5; i++) Assert.Equal(i == 1 || i == 5, pcs.Find("PC-" + i).gameObject.activeSelf);
             Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
             Assert.True(Carrera.busquedas().getContenedorObstaculos().transform.childCount >= 2);
-            Assert.Equal("levelCleared", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Equal(Carrera.textos.levelCleared, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.Empty(Motor.errores);
         }
     }

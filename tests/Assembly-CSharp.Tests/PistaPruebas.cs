@@ -27,12 +27,12 @@ namespace Pruebas
             {
                 Assert.Equal((esperada.limiteInferiorTiempo, esperada.limiteSuperiorTiempo, esperada.probabilidadCorrecto),
                     (pc.configuracion.limiteInferiorTiempo, pc.configuracion.limiteSuperiorTiempo, pc.configuracion.probabilidadCorrecto));
-                colores.Add(pc.GetComponentInChildren<MeshRenderer>().material.name);
+                colores.Add(pc.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
             }
             Assert.Equal(5, colores.Count);
-            Assert.DoesNotContain("Estilo-0", colores);   // el color del jugador
-            Assert.DoesNotContain("Estilo-9", colores);   // las armaduras blanca y negra quedan para el jugador
-            Assert.DoesNotContain("Estilo-10", colores);
+            Assert.DoesNotContain("Rojo-Traje", colores);     // el color del jugador
+            Assert.DoesNotContain("Blanco-Traje", colores);   // las armaduras blanca y negra quedan para el jugador
+            Assert.DoesNotContain("Negro-Traje", colores);
 
             Motor.ejecutar(250);   // el jugador no contesta: los cinco PC lo pasan
             Assert.Equal("6", Carrera.texto("PanelIndicadores/TxtPuesto").text);
@@ -99,7 +99,7 @@ namespace Pruebas
             tocar(vacio, jugador);
             Assert.Equal(EstadoJuego.PreparacionFinNivel, Carrera.juego().getEstado());
             Assert.False(Carrera.busquedas().getPanelJugador1().transform.Find("PanelPregunta").gameObject.activeSelf);
-            Assert.Equal("levelFailed", Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
+            Assert.Equal(Carrera.textos.levelFailed, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.Empty(Motor.errores);
         }
     }

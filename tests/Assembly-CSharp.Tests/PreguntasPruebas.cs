@@ -30,7 +30,7 @@ namespace Pruebas
                 Carrera.contestar(true);
             }
             Assert.Equal(new HashSet<string> { "+", "-", "*", "/" }, vistos);
-            Assert.Equal("wellDone 60 correctAnswers", Carrera.resultado("PanelResultados/LblRespuestasCorrectas").text);
+            Assert.Equal(Carrera.textos.wellDone + " 60 " + Carrera.textos.correctAnswers, Carrera.resultado("PanelResultados/LblRespuestasCorrectas").text);
             Assert.Equal(60, Carrera.busquedas().getPanelGameOver1().transform.Find("PanelResultados/SliderSumas").GetComponent<Slider>().maxValue);
             Assert.Empty(Motor.errores);
         }
