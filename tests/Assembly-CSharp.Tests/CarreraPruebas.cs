@@ -97,7 +97,10 @@ namespace Pruebas
             Usuario.clic("BtnJugar");
             Carrera.esperarPregunta();
 
-            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 4000));
+            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.PreparacionFinNivel, 4000));
+            Motor.ejecutar(150);   // el ganador celebra girando varias vueltas
+            Assert.NotNull(Carrera.jugador().transform.Find("Carril").GetComponent<iTween>());
+            Assert.True(Motor.ejecutarHasta(() => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 300));
             Assert.Equal(Carrera.textos.levelCleared, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.Equal("1", Carrera.resultado("PanelResultados/LblPuesto").text);
             Assert.Equal(Carrera.textos.withoutErrors, Carrera.resultado("PanelResultados/LblRespuestasIncorrectas").text);

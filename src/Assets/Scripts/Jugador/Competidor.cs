@@ -75,7 +75,7 @@ public class Competidor : MonoBehaviour
     }
     public void girarProlongado()
     {
-        movimientoGirar.girar();
+        movimientoGirar.girarProlongado();
     }
     public void saltar()
     {
