@@ -3,8 +3,11 @@
 //   click <objeto>         invoca el onClick del botón (o cambia el Toggle) cuando el objeto está activo y habilitado
 //   type <objeto> <texto>  escribe el texto en el InputField (en un Slider, fija el valor)
 //   key <KeyCode>          pulsa una tecla durante un cuadro
+//   axis <eje> <valor>     fija un eje del Input Manager (P1-Horizontal…); queda así hasta la siguiente orden del eje
+//   button <botón>         pulsa un botón del Input Manager (P2-Respuesta-01…) durante un cuadro
 //   wait <segundos>        deja pasar ese tiempo de juego
-//   look <objeto>          imprime los textos que se ven dentro del objeto (los de un panel recién abierto)
+//   look <objeto>          imprime los textos que se ven dentro del objeto (los de un panel recién abierto); en un
+//                          panel sin textos, el color de cada imagen (los iconos de la verificación de controles)
 // Una orden cuyo objeto aún no está en la escena espera a que aparezca (hasta 60 s de juego).
 using System;
 using System.Collections.Concurrent;
@@ -121,12 +124,23 @@ namespace Ejemplo
                 {
                     GameObject go = GameObject.Find(partes[1]);
                     if (go == null) return false;
-                    foreach (Text t in go.GetComponentsInChildren<Text>())
+                    Text[] textos = go.GetComponentsInChildren<Text>();
+                    foreach (Text t in textos)
                         if (t.gameObject.activeInHierarchy) salida.WriteLine("[" + t.name + "] " + t.text);
+                    // un panel sin textos (solo iconos) muestra el color de cada imagen
+                    if (textos.Length == 0)
+                        foreach (Image i in go.GetComponentsInChildren<Image>())
+                            salida.WriteLine(FormattableString.Invariant($"[{i.name}] color {i.color.r:0.##} {i.color.g:0.##} {i.color.b:0.##}"));
                     return true;
                 }
                 case "key":
                     Motor.pulsarTecla((KeyCode)Enum.Parse(typeof(KeyCode), partes[1], true));
+                    return true;
+                case "axis":
+                    Motor.fijarEje(partes[1], float.Parse(partes[2], System.Globalization.CultureInfo.InvariantCulture));
+                    return true;
+                case "button":
+                    Motor.pulsarBoton(partes[1]);
                     return true;
                 case "wait":
                     if (esperaHasta < 0) esperaHasta = Time.unscaledTime + float.Parse(partes[1], System.Globalization.CultureInfo.InvariantCulture);
