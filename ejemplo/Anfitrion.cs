@@ -5,6 +5,10 @@
 //   key <KeyCode>          pulsa una tecla durante un cuadro
 //   axis <eje> <valor>     fija un eje del Input Manager (P1-Horizontal…); queda así hasta la siguiente orden del eje
 //   button <botón>         pulsa un botón del Input Manager (P2-Respuesta-01…) durante un cuadro
+//   swipe <x1> <y1> <x2> <y2>  un dedo toca la pantalla en (x1, y1) y se desliza hasta soltarla en (x2, y2), en píxeles
+//                          desde abajo a la izquierda (1280x720); un cuadro por fase: empieza, se mueve, termina
+//   trigger <objeto> [n]   el corredor del jugador n (1 si falta) entra en ese activador: le envía OnTriggerEnter con el
+//                          colisionador del corredor (aquí no hay física que lo haga; p. ej. los avisos del tutorial)
 //   wait <segundos>        deja pasar ese tiempo de juego
 //   look <objeto>          imprime los textos que se ven dentro del objeto (los de un panel recién abierto); en un
 //                          panel sin textos, el color de cada imagen (los iconos de la verificación de controles)
@@ -26,7 +30,7 @@ namespace Ejemplo
         readonly System.Collections.Generic.Dictionary<Slider, int> decimos = new System.Collections.Generic.Dictionary<Slider, int>();
         string ordenActual;
         float esperaHasta = -1, limiteOrden;
-        int cuadroCarga;
+        int cuadroCarga, faseToque;
 
         public Anfitrion(TextWriter salida)
         {
@@ -142,6 +146,23 @@ namespace Ejemplo
                 case "button":
                     Motor.pulsarBoton(partes[1]);
                     return true;
+                case "swipe":
+                {
+                    float[] v = partes.Skip(1).SelectMany(p => p.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Select(p => float.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    Vector2 desde = new Vector2(v[0], v[1]), hasta = new Vector2(v[2], v[3]);
+                    TouchPhase fase = faseToque == 0 ? TouchPhase.Began : faseToque == 1 ? TouchPhase.Moved : TouchPhase.Ended;
+                    Motor.fijarToques(new Touch { position = faseToque == 0 ? desde : hasta, deltaPosition = faseToque == 1 ? hasta - desde : Vector2.zero, phase = fase });
+                    faseToque = (faseToque + 1) % 3;
+                    return faseToque == 0;
+                }
+                case "trigger":
+                {
+                    GameObject go = GameObject.Find(partes[1]);
+                    GameObject grupo = GameObject.Find("GrupoJugador-" + (partes.Length > 2 ? int.Parse(partes[2]) : 1).ToString("00"));
+                    if (go == null || grupo == null) return false;
+                    go.SendMessage("OnTriggerEnter", grupo.GetComponentInChildren<Competidor>().GetComponent<Collider>());
+                    return true;
+                }
                 case "wait":
                     if (esperaHasta < 0) esperaHasta = Time.unscaledTime + float.Parse(partes[1], System.Globalization.CultureInfo.InvariantCulture);
                     limiteOrden = esperaHasta + 1;

@@ -40,6 +40,15 @@ namespace Ejemplo
             b.administradorUI = ui.gameObject;
             InterfazJuego.construir(b, ui, configuracion);
             Construir.objeto<Teclado>("Teclado").guiAcciones = b.panelesJugador[0].GetComponentInChildren<GUIAcciones>();
+            // los deslizamientos en la pantalla mueven al jugador 1 (TxtSwipe dice cuál se reconoció); Swipe2, el control
+            // táctil anterior, queda apagado: los dos a la vez harían dos acciones por cada deslizamiento
+            var swipe = Construir.objeto<Swipe3>("Swipe");
+            swipe.guiAcciones = b.panelesJugador[0].GetComponentInChildren<GUIAcciones>();
+            swipe.txtTemp = Construir.texto("TxtSwipe", ui.canvas);
+            var swipe2 = swipe.gameObject.AddComponent<Swipe2>();
+            swipe2.guiAcciones = swipe.guiAcciones;
+            swipe2.txtTemp = swipe.txtTemp;
+            swipe2.enabled = false;
             Construir.objeto<AdministradorInput>("AdministradorInput");
 
             var preguntas = Construir.objeto<AdministradorNivelesPreguntas>("AdministradorNivelesPreguntas", b.gameObject);
