@@ -190,7 +190,7 @@ public class GUISeleccionNivelMulti : MonoBehaviour
     public void ajustarContenedorBtn(GameObject contenedor, int cantidadBotones, int tipoContenedor)
     {
         RectTransform contenedorRT = contenedor.GetComponent<RectTransform>();
-        VerticalLayoutGroup layoutContenedor = contenedorPistas.GetComponent<VerticalLayoutGroup>();
+        VerticalLayoutGroup layoutContenedor = contenedor.GetComponent<VerticalLayoutGroup>();
         float espaciado = layoutContenedor.spacing;
         switch (GUIAdaptadorResolucion.getTipoPantalla(1))
         {
