@@ -150,9 +150,10 @@ namespace Ejemplo
                 {
                     float[] v = partes.Skip(1).SelectMany(p => p.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Select(p => float.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                     Vector2 desde = new Vector2(v[0], v[1]), hasta = new Vector2(v[2], v[3]);
-                    TouchPhase fase = faseToque == 0 ? TouchPhase.Began : faseToque == 1 ? TouchPhase.Moved : TouchPhase.Ended;
-                    Motor.fijarToques(new Touch { position = faseToque == 0 ? desde : hasta, deltaPosition = faseToque == 1 ? hasta - desde : Vector2.zero, phase = fase });
-                    faseToque = (faseToque + 1) % 3;
+                    // el primer movimiento se informa aún en el punto de partida
+                    TouchPhase fase = faseToque == 0 ? TouchPhase.Began : faseToque == 3 ? TouchPhase.Ended : TouchPhase.Moved;
+                    Motor.fijarToques(new Touch { position = faseToque < 2 ? desde : hasta, deltaPosition = faseToque == 2 ? hasta - desde : Vector2.zero, phase = fase });
+                    faseToque = (faseToque + 1) % 4;
                     return faseToque == 0;
                 }
                 case "trigger":
