@@ -9,6 +9,7 @@ namespace Ejemplo
         {
             Construir.persistentes();
             Construir.busquedas();
+            Construir.objeto<ActualizadorDatosInstalacion>("ActualizadorDatosInstalacion");
         }
     }
 }

@@ -25,6 +25,8 @@ public class AdministradorDatosOnline : MonoBehaviour
 		administradorBusquedas = GameObject.Find ("AdministradorBusquedas").GetComponent<AdministradorBusquedas> ();
 		administradorDatos = administradorBusquedas.getAdministradorDatos ().GetComponent<AdministradorDatos> ();
 		idInstalacionDispositivo = administradorDatos.getDatos ().idInstalacionDispositivo;
+		if (!administradorDatos.getDatos ().instalacionCreada)
+			crearInstalacion (idInstalacionDispositivo, ((int)Application.platform).ToString (), administradorDatos.getDatos ().idPublico);
 
 		Scene scene = SceneManager.GetActiveScene ();
 		if (scene.name == Escenas.titulo || scene.name == Escenas.seleccionEvento) {

@@ -139,6 +139,7 @@ public class GUIEventosPrivados : MonoBehaviour {
 				Debug.Log ("Guardar Pin");
 
 			} else {
+				datosAsignados = true;
 				lblNoSeEncontraronEventos.gameObject.SetActive (true);
 				//Borar Pin Proporcionado
 				EstructDatosApp ed = administradorDatos.getDatos ();
@@ -191,6 +192,7 @@ public class GUIEventosPrivados : MonoBehaviour {
 							if (indiceCodigoImagenBanner >= 0) {
 								if (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner != null) {
 									read = arrPanelEventoPatrocinado [i].asignarImagen (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner);
+								arrPanelEventoPatrocinado [i].evaluarTiempo (eevento.tiempoActual);
 									print (read);
 									r = r & read;
 								}
