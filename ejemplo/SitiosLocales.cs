@@ -1,6 +1,7 @@
 // Ajuste del anfitrión: apunta las direcciones del servidor del juego (SitiosWeb) y la de ubicación por IP a un
 // servidor en esta máquina, para que ninguna corrida llame a los anfitriones que nombra el código.
-// La dirección base sale de la variable NEURORACER_API; sin ella, a un puerto local cerrado.
+// La dirección base sale de la variable NEURORACER_API; sin ella, la del sustituto del servidor del juego
+// (stubs/ServidorJuego), que arranca en este mismo proceso en un puerto libre.
 using System;
 using System.Reflection;
 
@@ -15,7 +16,7 @@ namespace Ejemplo
 
         public static void apuntar(string baseUrl)
         {
-            baseUrl ??= Environment.GetEnvironmentVariable("NEURORACER_API") ?? "http://127.0.0.1:9/";
+            baseUrl ??= Environment.GetEnvironmentVariable("NEURORACER_API") ?? ServidorJuego.getCompartido().url;
             if (!baseUrl.EndsWith("/")) baseUrl += "/";
             baseActual = baseUrl;
             foreach (FieldInfo f in typeof(SitiosWeb).GetFields(BindingFlags.Public | BindingFlags.Static))

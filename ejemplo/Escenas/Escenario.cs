@@ -10,7 +10,7 @@ namespace Ejemplo
 
         public static void registrarTodas()
         {
-            if (SitiosLocales.baseActual == null) SitiosLocales.apuntar(System.Environment.GetEnvironmentVariable("NEURORACER_API") ?? ServidorJuego.getCompartido().url);
+            if (SitiosLocales.baseActual == null) SitiosLocales.apuntar(null);
             Motor.registrarEscena(splash, EscenaSplash.construir);
             Motor.registrarEscena(Escenas.configuracion, EscenaConfiguracion.construir);
             Motor.registrarEscena(Escenas.titulo, EscenaTitulo.construir);
