@@ -21,14 +21,10 @@ namespace Ejemplo
             var iconos = Construir.objeto<IconosDesafio>("IconosDesafio", canvas);
             iconos.listaIconosTipoDesafio = new List<Sprite>();
             iconos.listaColoresTipoDesafio = new List<Color> { Color.green, Color.red, Color.yellow, Color.cyan, Color.gray };
-            foreach (string desafio in new[] { "carrera", "timeAttack", "monedasDoradas", "monedasAzules", "dueloBlancoNegro" })
-                iconos.listaIconosTipoDesafio.Add(Sprite.Create(new Texture2D(4, 4) { name = "icono-" + desafio }, new Rect(0, 0, 4, 4), Vector2.zero));
+            foreach (string desafio in new[] { "Carrera", "TimeAttack", "MonedasDoradas", "MonedasAzules", "DueloBlancoNegro" })
+                iconos.listaIconosTipoDesafio.Add(PanelesComunes.imagen("Icono" + desafio));
             var cargarImagenes = Construir.objeto<CargarImagenesPatrocinadores>("CargarImagenesPatrocinadores", canvas);
-
-            var loading = Construir.objeto<PanelLoading>("PanelLoading", canvas);
-            loading.panelContenido = Construir.ui("ContenidoLoading", loading.gameObject);
-            loading.lblLoading = Construir.texto("LblLoading", loading.panelContenido);
-            loading.panelContenido.SetActive(false);
+            PanelLoading loading = PanelesComunes.panelLoading(canvas);
 
             GUIInscripcionEvento inscripcion = formularioInscripcion(canvas, loading);
 
