@@ -13,13 +13,13 @@ namespace Pruebas
     {
         static ServidorJuego servidor => ServidorJuego.getCompartido();
 
-        // Lo que hace el botón de eventos del título.
+        // Del título, cuyo botón de eventos se habilita cuando el servidor entrega eventos.
         static void abrirEventos()
         {
-            Motor.cargarEscena(Escenas.seleccionEvento);
-            DatosPartida.instancia.eventoPatrocinado = true;
-            DatosPartida.instancia.tipoPartida = ETipoPartida.evento;
-            DatosPartida.instancia.cantidadJugadores = 1;
+            Motor.cargarEscena(Escenas.titulo);
+            Assert.True(Motor.ejecutarHasta(() => GameObject.Find("BtnEventos").GetComponent<Button>().interactable, 100));
+            Motor.clic(GameObject.Find("BtnEventos"));
+            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionEvento, 100));
             Motor.ejecutar(1);
         }
 
