@@ -108,10 +108,7 @@ public class ServidorJuego : IDisposable
             }
             else if (ruta.StartsWith("/imagenes/"))
             {
-                bool existe;
-                lock (candado)
-                    existe = eventos.Any(e => e.Values.Contains(ruta.Substring(1)));
-                if (existe)
+                if (eventos.Any(e => e.Values.Contains(ruta.Substring(1))))
                     cuerpo = ImagenEnBlanco.png(1024, 256);
                 else
                     estado = 404;
@@ -139,9 +136,10 @@ public class ServidorJuego : IDisposable
                 estado = 404;
             }
         }
-        catch (Exception ex) when (ex is FormatException || ex is System.Security.Cryptography.CryptographicException)
+        catch (Exception ex)
         {
-            estado = 400;
+            estado = ex is FormatException || ex is System.Security.Cryptography.CryptographicException ? 400 : 500;
+            cuerpo = new byte[0];
         }
         try
         {
@@ -248,7 +246,11 @@ public class ServidorJuego : IDisposable
 
     object actualizarAnuncios(Dictionary<string, object> datos)
     {
-        instalacion(texto(datos, "idInstalacionDispositivo"))["probabilidadMuestraAnuncio"] = float.Parse(texto(datos, "probabilidadMuestraAnuncio"));
+        string id = texto(datos, "idInstalacionDispositivo");
+        if (id == "")
+            return respuesta("0", "falta idInstalacionDispositivo");
+        // el juego la envía con float.ToString(), en la cultura del dispositivo
+        instalacion(id)["probabilidadMuestraAnuncio"] = float.Parse(texto(datos, "probabilidadMuestraAnuncio"));
         return respuesta("1", "configuración de anuncios guardada");
     }
 
