@@ -64,6 +64,7 @@ namespace Ejemplo
             confeti.AddComponent<ParticleSystem>();
             confeti.AddComponent<Confetti>();
             b.rotulos = rotulos();
+            Construir.objeto<CargarImagen>("CargarImagen"); // la imagen del patrocinador del evento, si aún no se descargó
             b.posicionInicialCamara = Construir.objeto("PosicionInicialCamara");
             b.posicionInicialCamara.transform.position = new Vector3(0, 5, -10);
 

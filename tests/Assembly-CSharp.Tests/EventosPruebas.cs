@@ -14,7 +14,7 @@ namespace Pruebas
         static ServidorJuego servidor => ServidorJuego.getCompartido();
 
         // Del título, cuyo botón de eventos se habilita cuando el servidor entrega eventos.
-        static void abrirEventos()
+        internal static void abrirEventos()
         {
             Motor.cargarEscena(Escenas.titulo);
             Assert.True(Motor.ejecutarHasta(() => GameObject.Find("BtnEventos").GetComponent<Button>().interactable, 100));
@@ -27,7 +27,7 @@ namespace Pruebas
 
         static void esperar(string objeto) => Assert.True(Motor.ejecutarHasta(() => GameObject.Find(objeto) != null, 300), objeto);
 
-        static void clic(string objeto)
+        internal static void clic(string objeto)
         {
             esperar(objeto);
             Motor.clic(GameObject.Find(objeto));

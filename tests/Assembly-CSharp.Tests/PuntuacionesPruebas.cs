@@ -1,22 +1,22 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using C = Ejemplo.Construir;
 
 namespace Pruebas
 {
-    // Puntuaciones en el servidor del juego (stubs/ServidorJuego) y sus tablas por país y global en el PanelGameOver.
+    // La carrera de un evento: los rótulos de la pista con la imagen del patrocinador, la puntuación enviada al servidor
+    // del juego (stubs/ServidorJuego) y las tablas por país y global del PanelGameOver.
     public class PuntuacionesPruebas
     {
         static ServidorJuego servidor => ServidorJuego.getCompartido();
 
-        // Lo que el juego manda por su cuenta: JSON cifrado por AES256 en "txtDatos"; devuelve la respuesta descifrada.
+        // Lo que otro jugador manda por su cuenta: JSON cifrado por AES256 en "txtDatos"; devuelve la respuesta descifrada.
         static Dictionary<string, object> enviar(string direccion, Dictionary<string, object> datos)
         {
+            datos["clave"] = "CLAVE_API_PLACEHOLDER";
             var form = new WWWForm();
             form.AddField("txtDatos", new AES256().Encrypt(MiniJSON.Json.Serialize(datos)));
             var www = new WWW(servidor.url + "apimovil/" + direccion, form);
@@ -25,71 +25,64 @@ namespace Pruebas
             return (Dictionary<string, object>)MiniJSON.Json.Deserialize(new AES256().Decrypt(www.text));
         }
 
-        // Lo mínimo del final de carrera: AdministradorUI con el PanelGameOver del jugador 1 y su panel de fila.
-        static PanelGameOver tablas()
+        // Del título a la carrera de City Math Cup (EV-001), pasando por la selección de color.
+        static void carreraDelEvento()
         {
-            C.persistentes();
-            AdministradorBusquedas b = C.busquedas();
-            b.administradorBanderas = C.objeto("AdministradorBanderas");
-            b.administradorBanderas.AddComponent<AdministradorBanderas>().listaImagenes = Enumerable.Range(0, 10).Select(i => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToList();
-            b.estilosJugadores = C.objeto("EstilosJugadores");
-            b.estilosJugadores.AddComponent<EstilosJugadores>().listaEstilosJugador = Enumerable.Range(0, 11).Select(i => new EstructEstiloJugador { imagenCara = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) }).ToList();
-            b.administradorUI = C.objeto("AdministradorUI");
-            var ui = b.administradorUI.AddComponent<AdministradorUI>();
-
-            GameObject prefab = Motor.crearPrefab("PanelPuntuacion");
-            Text[] lbls = { C.texto("LblPosicion", prefab), C.texto("LblNombre", prefab), C.texto("LblPuntuacion", prefab) };
-            GameObject dificultad = C.ui("PanelDificultad", prefab);
-            GameObject[] iconos = Enumerable.Range(1, 4).Select(i => C.ui("IconoDificultad" + i, dificultad)).ToArray();
-            Image[] imgs = { C.ui("ImgBandera", prefab).AddComponent<Image>(), C.ui("ImgPersonaje", prefab).AddComponent<Image>() };
-            prefab.AddComponent<Image>();
-            var fila = prefab.AddComponent<PanelPuntuacion>();
-            (fila.lblPosicion, fila.lblNomnbre, fila.lblPuntuacion, fila.imgBandera, fila.imgPersonaje) = (lbls[0], lbls[1], lbls[2], imgs[0], imgs[1]);
-            (fila.panelDificultad, fila.iconoDificultad1, fila.iconoDificultad2, fila.iconoDificultad3, fila.iconoDificultad4) = (dificultad, iconos[0], iconos[1], iconos[2], iconos[3]);
-
-            GameObject go = C.ui("PanelGameOver-01");
-            var panel = go.AddComponent<PanelGameOver>();
-            panel.prefabPanelPuntuacion = prefab;
-            panel.colorPanelPuntuacionJugador = Color.yellow;
-            panel.contenedorPuntuacionesPais = C.ui("ContenedorPuntuacionesPais", go);
-            panel.contenedorPuntuacionesGlobal = C.ui("ContenedorPuntuacionesGlobal", go);
-            go.SetActive(false);
-            typeof(AdministradorUI).GetField("listaPanelesGameOver", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ui, new List<GameObject> { go });
-            return panel;
-        }
-
-        static string[] filas(GameObject contenedor) => contenedor.GetComponentsInChildren<PanelPuntuacion>(true)
-            .Select(p => p.lblPosicion.text + " " + p.lblNomnbre.text + " " + p.lblPuntuacion.text + (p.GetComponent<Image>().color == Color.yellow ? " *" : "")).ToArray();
-
-        [Fact]
-        public void TiemposDeNivelVanAlServidorYVuelvenOrdenadosPorPaisYGlobalConLosPropiosMarcados()
-        {
-            using var e = new Entorno();
             EstructDatosApp perfil = OperacionesDatos.getDatos();
             perfil.nombre = "ANA";
-            perfil.idPais = 3;
+            perfil.idPais = 90;
             OperacionesDatos.setDatos(perfil);
-            PanelGameOver panel = null;
-            Motor.registrarEscena("tablas", () => panel = tablas());
-            Motor.cargarEscena("tablas");
-            Motor.ejecutar(1);
-            var online = Object.FindObjectOfType<AdministradorDatosOnline>();
-            online.actualizarInstalacionConfiguracion(OperacionesDatos.getDatos());
+            EventosPruebas.abrirEventos();
+            EventosPruebas.clic("BtnJugarPublico-0");
+            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionPersonaje, 100));
+            EventosPruebas.clic("BtnJugar");
+            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.juego, 100));
+            Carrera.esperarPregunta();
+        }
 
-            // otro jugador, de otro país, con un tiempo entre los dos de ANA
-            enviar("actualizarInstalacionConfiguracion.php", new Dictionary<string, object> { { "clave", "CLAVE_API_PLACEHOLDER" }, { "idInstalacionDispositivo", "otro" }, { "nombre", "BETO" }, { "idPais", 7 }, { "colorPreferido", 2 } });
-            var respuesta = enviar("crearPuntuacionNivel.php", new Dictionary<string, object> { { "clave", "CLAVE_API_PLACEHOLDER" }, { "idInstalacionDispositivo", "otro" }, { "codigoNivel", "N-TABLAS" }, { "tipoPartida", 0 }, { "objetivoCompletado", 1 }, { "puntuacion", 70f }, { "dificultad", 2 }, { "idTipoVersion", "2" } });
-            Assert.Equal("1", respuesta["codigo"]);
+        // Las filas de una tabla: "puesto nombre puntuación", con " *" en las que el PanelGameOver marca como propias.
+        static string[] filas(bool global)
+        {
+            PanelGameOver panel = Carrera.busquedas().getPanelGameOver1().GetComponent<PanelGameOver>();
+            GameObject contenedor = global ? panel.contenedorPuntuacionesGlobal : panel.contenedorPuntuacionesPais;
+            return contenedor.GetComponentsInChildren<PanelPuntuacion>(true).Select(p => p.lblPosicion.text + " " + p.lblNomnbre.text + " " + p.lblPuntuacion.text
+                + (p.GetComponent<Image>().color == panel.colorPanelPuntuacionJugador ? " *" : "")).ToArray();
+        }
 
-            online.crearPuntuacionNivel("N-TABLAS", 0, true, 75.5f, 1, new List<int> { 3, 1, 0, 0 });
-            online.crearPuntuacionNivel("N-TABLAS", 0, true, 62.25f, 1, new List<int> { 4, 1, 0, 0 });
+        [Fact]
+        public void RotulosDeLaPistaMuestranLaImagenYLosColoresDelPatrocinador()
+        {
+            using var e = new Entorno();
+            carreraDelEvento();
+            Rotulo rotulo = GameObject.Find("Rotulo-1").GetComponent<Rotulo>();
+            Assert.True(rotulo.listaRenderers[0].gameObject.activeSelf);
+            Assert.Equal(1024, rotulo.listaRenderers[0].sprite.texture.width);
+            Assert.Equal(new Color(0.1f, 0.4f, 0.9f), rotulo.objFondo.GetComponent<Renderer>().material.color);
+            Assert.Empty(Motor.errores);
+        }
+
+        [Fact]
+        public void DosCarrerasDelEventoQuedanEnLasTablasPorTiempoConLasPropiasMarcadas()
+        {
+            using var e = new Entorno();
+            // otro jugador, de otro país, con 40 s
+            enviar("actualizarInstalacionConfiguracion.php", new Dictionary<string, object> { { "idInstalacionDispositivo", "otro-EV-001" }, { "nombre", "BETO" }, { "idPais", 7 }, { "colorPreferido", 2 } });
+            Assert.Equal("1", enviar("crearPuntuacion.php", new Dictionary<string, object> { { "idInstalacionDispositivo", "otro-EV-001" }, { "idEvento", "EV-001" }, { "tipoPartida", 0 }, { "objetivoCompletado", 1 }, { "puntuacion", 40f }, { "idTipoVersion", "2" } })["codigo"]);
+
+            carreraDelEvento();
+            Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 6000));
+            EventosPruebas.clic("BtnReiniciar");
             Motor.ejecutar(2);
-            online.obtenerPuntuacionesNivel("N-TABLAS", 0, "3");
-            online.obtenerPuntuacionesNivel("N-TABLAS", 0, "-1");
-            Assert.True(Motor.ejecutarHasta(() => filas(panel.contenedorPuntuacionesGlobal).Length == 3, 100));
+            Carrera.esperarPregunta();
+            Assert.True(Carrera.correrContestando(true, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 6000));
+            Assert.True(Motor.ejecutarHasta(() => filas(true).Length >= 3, 100));
 
-            Assert.Equal(new[] { "1 ANA 01'02''25 *", "2 BETO 01'10''00", "3 ANA 01'15''50 *" }, filas(panel.contenedorPuntuacionesGlobal));
-            Assert.Equal(new[] { "1 ANA 01'02''25 *", "2 ANA 01'15''50 *" }, filas(panel.contenedorPuntuacionesPais));
+            string[] global = filas(true), pais = filas(false);
+            Assert.Equal(3, global.Length);
+            Assert.Matches(@"^1 ANA 00'\d\d''\d\d \*$", global[0]);   // contestando bien, la más rápida
+            Assert.Equal("2 BETO 00'40''00", global[1]);
+            Assert.Matches(@"^3 ANA \d\d'\d\d''\d\d \*$", global[2]);
+            Assert.Equal(new[] { global[0], "2" + global[2].Substring(1) }, pais);
             Assert.Empty(Motor.errores);
         }
 
@@ -97,17 +90,17 @@ namespace Pruebas
         public void PuntosDelModoInfinitoVuelvenDeMayorAMenor()
         {
             using var e = new Entorno();
-            PanelGameOver panel = null;
-            Motor.registrarEscena("tablas", () => panel = tablas());
-            Motor.cargarEscena("tablas");
-            Motor.ejecutar(1);
-            var online = Object.FindObjectOfType<AdministradorDatosOnline>();
-            online.crearPuntuacionModoInfinito(1, false, 350.5f, new List<int> { 2, 0, 0, 0 });
-            online.crearPuntuacionModoInfinito(1, false, 1200f, new List<int> { 9, 0, 0, 0 });
-            Motor.ejecutar(2);
-            online.obtenerPuntuacionesModoInfinito(1, "-1");
-            Assert.True(Motor.ejecutarHasta(() => filas(panel.contenedorPuntuacionesGlobal).Length == 2, 100));
-            Assert.Equal(new[] { "1  1200 *", "2  350.5 *" }, filas(panel.contenedorPuntuacionesGlobal));
+            Carrera.partida(ETipoPartida.infinito, EModoJuego.timeAttack, ETipoObjetivo.ninguno, 0, 1, false, ETipoPregunta.suma);
+            Carrera.iniciar();
+            enviar("crearPuntuacionModoInfinito.php", new Dictionary<string, object> { { "idInstalacionDispositivo", "otro-infinito" }, { "tipoPartida", 1 }, { "objetivoCompletado", 0 }, { "puntuacion", 777.5f }, { "idTipoVersion", "2" } });
+            Object.FindObjectOfType<AdministradorDatosOnline>().crearPuntuacionModoInfinito(1, false, 350.5f, new List<int> { 2, 0, 0, 0 });
+            Assert.True(Motor.ejecutarHasta(() => filas(true).Length > 0, 100));
+
+            string[] global = filas(true);
+            float[] puntos = global.Select(f => float.Parse(f.Split(' ')[2], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(puntos.OrderByDescending(p => p), puntos);
+            Assert.Contains(global, f => f.EndsWith(" 350.5 *"));
+            Assert.Contains(global, f => f.EndsWith(" 777.5"));
             Assert.Empty(Motor.errores);
         }
     }
