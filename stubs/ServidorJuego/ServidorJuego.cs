@@ -16,7 +16,7 @@ using System.Text;
 using System.Threading;
 using MiniJSON;
 
-public class ServidorJuego : IDisposable
+public class ServidorJuego
 {
     // campos de eventos.json que son del servidor y no se envían al juego
     static readonly string[] camposInternos = { "pin", "paises", "lenguajes", "segundosRestantes" };
@@ -24,10 +24,14 @@ public class ServidorJuego : IDisposable
 
     static ServidorJuego compartido;
 
+    // la clave que trae cada petición del juego (AdministradorDatosOnline)
+    const string claveApi = "CLAVE_API_PLACEHOLDER";
+    // probabilidad de anuncio de una instalación que aún no la cambió
+    const float probabilidadMuestraAnuncio = 0.4f;
+
     public readonly string url;
-    public string claveApi = "CLAVE_API_PLACEHOLDER";
-    public string codigoPais = Environment.GetEnvironmentVariable("NEURORACER_PAIS") ?? "GT";
-    public float probabilidadMuestraAnuncio = 0.4f;
+    // país que responde "/ubicacion": el ajuste NEURORACER_PAIS, o Guatemala
+    public readonly string codigoPais = Environment.GetEnvironmentVariable("NEURORACER_PAIS") ?? "GT";
 
     readonly HttpListener oyente = new HttpListener();
     readonly DateTime inicio = DateTime.UtcNow;
@@ -46,11 +50,10 @@ public class ServidorJuego : IDisposable
         return compartido;
     }
 
-    public ServidorJuego(string archivoEventos = null)
+    ServidorJuego()
     {
-        archivoEventos = archivoEventos ?? Path.Combine(AppContext.BaseDirectory, "eventos.json");
         // la primera línea del archivo es un comentario que dice qué es
-        string contenido = File.ReadAllText(archivoEventos);
+        string contenido = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "eventos.json"));
         if (contenido.StartsWith("//"))
             contenido = contenido.Substring(contenido.IndexOf('\n') + 1);
         eventos = ((List<object>)Json.Deserialize(contenido)).Cast<Dictionary<string, object>>().ToList();
@@ -63,11 +66,6 @@ public class ServidorJuego : IDisposable
         oyente.Prefixes.Add(url);
         oyente.Start();
         new Thread(atender) { IsBackground = true, Name = "ServidorJuego" }.Start();
-    }
-
-    public void Dispose()
-    {
-        oyente.Close();
     }
 
     // Lo que guardó la instalación (perfil, inscripción, anuncios), o null.
