@@ -51,7 +51,7 @@ namespace Pruebas
             Assert.False(Usuario.habilitado("BtnCamino-2"));
 
             Usuario.clic("BtnDesafio-1");
-            Assert.Equal("Collect 30 golden coins before the race ends.", Usuario.texto("LblDescripcion"));
+            Assert.Equal("Collect 10 golden coins before the race ends.", Usuario.texto("LblDescripcion"));
             Usuario.clic("BtnJugar");
             Assert.Equal("S-002", DatosPartida.instancia.codigoNivel);
             Usuario.abrir(Escenas.seleccionNivel);
