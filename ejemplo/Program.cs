@@ -23,8 +23,9 @@ namespace Ejemplo
                     case "--datos": PlayerPrefs.carpeta = Path.GetFullPath(args[++i]); break;
                     case "--log": Motor.registro = Console.Error; break;
                     case "--rapido": tiempoReal = false; break;
+                    case "--tiempo-real": tiempoReal = true; break;
                     default:
-                        Console.Error.WriteLine("uso: ejemplo [--frames N] [--escena nombre] [--datos carpeta] [--log] [--rapido]");
+                        Console.Error.WriteLine("uso: ejemplo [--frames N] [--escena nombre] [--datos carpeta] [--log] [--rapido] [--tiempo-real]");
                         return 2;
                 }
             }
