@@ -17,22 +17,21 @@ namespace Pruebas
 
         public Entorno()
         {
-            PlayerPrefs.carpeta = carpeta;
             Motor.registroErrores = null;
-            Motor.reiniciar();
-            foreach (FieldInfo f in typeof(DatosPartida).Assembly.GetTypes()
-                .Select(t => t.GetField("instancia", BindingFlags.Public | BindingFlags.Static)).Where(f => f != null))
-                f.SetValue(null, null);
-            Ejemplo.Escenario.registrarTodas();
+            arrancar();
         }
 
         // Un segundo arranque sobre los mismos datos guardados.
         public void rearrancar()
         {
             PlayerPrefs.Save();
-            string c = carpeta;
+            arrancar();
+        }
+
+        void arrancar()
+        {
             Motor.reiniciar();
-            PlayerPrefs.carpeta = c;
+            PlayerPrefs.carpeta = carpeta;
             foreach (FieldInfo f in typeof(DatosPartida).Assembly.GetTypes()
                 .Select(t => t.GetField("instancia", BindingFlags.Public | BindingFlags.Static)).Where(f => f != null))
                 f.SetValue(null, null);
