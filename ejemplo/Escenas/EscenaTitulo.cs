@@ -11,6 +11,7 @@ namespace Ejemplo
         {
             Construir.persistentes();
             AdministradorBusquedas busquedas = Construir.busquedas();
+            Construir.objeto<ActualizadorDatosInstalacion>("ActualizadorDatosInstalacion");
             GameObject camara = Construir.objeto("Main Camera");
             camara.AddComponent<Camera>();
             camara.AddComponent<AjusteCamaraPortada>();
