@@ -95,9 +95,6 @@ namespace Ejemplo
             }
         }
 
-        static GameObject buscar(string nombre) =>
-            GameObject.Find(nombre) ?? UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == nombre);
-
         // Devuelve false si la orden aún no se puede aplicar.
         bool aplicar(string orden)
         {

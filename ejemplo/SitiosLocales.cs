@@ -3,6 +3,7 @@
 // La dirección base sale de la variable NEURORACER_API; sin ella, la del sustituto del servidor del juego
 // (stubs/ServidorJuego), que arranca en este mismo proceso en un puerto libre.
 using System;
+using System.Linq;
 using System.Reflection;
 
 namespace Ejemplo
@@ -10,7 +11,11 @@ namespace Ejemplo
     public static class SitiosLocales
     {
         const string apiOriginal = "https://www.estudioejemplo.example/projects/mr/apimovil/";
-        static readonly string ubicacionOriginal = SitiosWeb.apiObtenerUbicacionIP;
+
+        // los campos de SitiosWeb que nombran la api del juego, con su dirección original
+        static readonly (FieldInfo campo, string archivo)[] camposApi = typeof(SitiosWeb).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Where(f => ((string)f.GetValue(null)).StartsWith(apiOriginal))
+            .Select(f => (f, ((string)f.GetValue(null)).Substring(apiOriginal.Length))).ToArray();
 
         public static string baseActual { get; private set; }
 
@@ -19,13 +24,7 @@ namespace Ejemplo
             baseUrl ??= Environment.GetEnvironmentVariable("NEURORACER_API") ?? ServidorJuego.getCompartido().url;
             if (!baseUrl.EndsWith("/")) baseUrl += "/";
             baseActual = baseUrl;
-            foreach (FieldInfo f in typeof(SitiosWeb).GetFields(BindingFlags.Public | BindingFlags.Static))
-            {
-                string original = (string)f.GetValue(null);
-                int i = original.IndexOf("/apimovil/", StringComparison.Ordinal);
-                if (original.StartsWith("https://www.estudioejemplo.example/projects/mr/apimovil/") || i >= 0 && original.StartsWith("http://127.0.0.1"))
-                    f.SetValue(null, baseUrl + "apimovil/" + original.Substring(original.LastIndexOf('/') + 1));
-            }
+            foreach (var (campo, archivo) in camposApi) campo.SetValue(null, baseUrl + "apimovil/" + archivo);
             SitiosWeb.apiObtenerUbicacionIP = baseUrl + "ubicacion";
         }
     }

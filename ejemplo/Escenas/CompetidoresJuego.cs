@@ -95,16 +95,7 @@ namespace Ejemplo
             modelo.AddComponent<Animator>();
             modelo.AddComponent<AnimacionJugador>();
             modelo.AddComponent<MovimientoFrente>().movimientoRuta = ruta;
-            // el traje y el casco, que cambian de material con el estilo del corredor
-            var color = modelo.AddComponent<JugadorColor>();
-            color.listaComponentesColor = new List<EstructColorJugador>();
-            foreach (string parte in new[] { "Traje", "Casco" })
-            {
-                GameObject pieza = Construir.objeto(parte, modelo);
-                var material = new Material { name = "Base-" + parte };
-                pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
-                color.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
-            }
+            PanelesComunes.jugadorColor(modelo);
             ruta.objetoFisico = modelo;
             GameObject colisionador = Construir.objeto("Colisionador", carrilGo);
             colisionador.tag = Tags.colisionadorJugador;

@@ -80,7 +80,7 @@ namespace Ejemplo
             {
                 if (f.GetValue(c) != null) continue;
                 if (f.FieldType == typeof(AudioClip)) f.SetValue(c, new AudioClip(f.Name));
-                else if (f.FieldType == typeof(Sprite)) f.SetValue(c, Sprite.Create(new Texture2D(4, 4) { name = f.Name }, new Rect(0, 0, 4, 4), Vector2.zero));
+                else if (f.FieldType == typeof(Sprite)) f.SetValue(c, PanelesComunes.imagen(f.Name));
                 else if (f.FieldType == typeof(Texture2D)) f.SetValue(c, new Texture2D(4, 4) { name = f.Name });
                 else if (f.FieldType == typeof(Material)) f.SetValue(c, new Material { name = f.Name });
             }

@@ -59,7 +59,7 @@ namespace Ejemplo
             explosiones.prefabExplosionFuerteRoca = explosiones.prefabExplosionSuaveRoca = explosiones.prefabExplosionItem = PistasJuego.explosion;
             b.administradorExplosiones = explosiones.gameObject;
             var banderas = Construir.objeto<AdministradorBanderas>("AdministradorBanderas", b.gameObject);
-            Sprite bandera = Sprite.Create(new Texture2D(4, 4) { name = "Bandera" }, new Rect(0, 0, 4, 4), Vector2.zero);
+            Sprite bandera = PanelesComunes.imagen("Bandera");
             banderas.listaImagenes = new List<Sprite>();
             for (int i = 0; i < 255; i++) banderas.listaImagenes.Add(bandera);
             b.administradorBanderas = banderas.gameObject;

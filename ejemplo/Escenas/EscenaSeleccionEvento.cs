@@ -19,10 +19,8 @@ namespace Ejemplo
             GameObject canvas = Construir.ui("Canvas");
 
             var iconos = Construir.objeto<IconosDesafio>("IconosDesafio", canvas);
-            iconos.listaIconosTipoDesafio = new List<Sprite>();
+            iconos.listaIconosTipoDesafio = PanelesComunes.iconosDesafio();
             iconos.listaColoresTipoDesafio = new List<Color> { Color.green, Color.red, Color.yellow, Color.cyan, Color.gray };
-            foreach (string desafio in new[] { "Carrera", "TimeAttack", "MonedasDoradas", "MonedasAzules", "DueloBlancoNegro" })
-                iconos.listaIconosTipoDesafio.Add(PanelesComunes.imagen("Icono" + desafio));
             var cargarImagenes = Construir.objeto<CargarImagenesPatrocinadores>("CargarImagenesPatrocinadores", canvas);
             PanelLoading loading = PanelesComunes.panelLoading(canvas);
 

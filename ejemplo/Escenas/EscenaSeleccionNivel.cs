@@ -46,7 +46,7 @@ namespace Ejemplo
                 gui.listaColoresBrilloPanelOperacion.Add(Color.Lerp(c, Color.white, 0.5f));
             }
             // carrera, time attack, monedas doradas, monedas azules, duelo blanco y negro
-            gui.listaIconosTipoDesafio = new List<Sprite> { PanelesComunes.imagen("IconoCarrera"), PanelesComunes.imagen("IconoTimeAttack"), PanelesComunes.imagen("IconoMonedasDoradas"), PanelesComunes.imagen("IconoMonedasAzules"), PanelesComunes.imagen("IconoDuelo") };
+            gui.listaIconosTipoDesafio = PanelesComunes.iconosDesafio();
             gui.listaColoresTipoDesafio = new List<Color> { Color.white, Color.cyan, Color.yellow, Color.blue, Color.gray };
             gui.listaColoresDificultad = new List<Color> { Color.green, Color.yellow, new Color(1f, 0.5f, 0f), Color.red };
             gui.iconoBloqueado = PanelesComunes.imagen("IconoBloqueado");

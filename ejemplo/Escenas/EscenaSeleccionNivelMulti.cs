@@ -82,7 +82,7 @@ namespace Ejemplo
             desafio.toggleMultiplicacion = datos.toggleMultiplicacion; desafio.toggleDivision = datos.toggleDivision;
             desafio.imgIcono = Construir.ui("IconoDesafio", panel).AddComponent<Image>();
             // carrera, time attack, monedas doradas, monedas azules, duelo blanco y negro
-            desafio.listaIconosTipoDesafio = new List<Sprite> { PanelesComunes.imagen("IconoCarrera"), PanelesComunes.imagen("IconoTimeAttack"), PanelesComunes.imagen("IconoMonedasDoradas"), PanelesComunes.imagen("IconoMonedasAzules"), PanelesComunes.imagen("IconoDuelo") };
+            desafio.listaIconosTipoDesafio = PanelesComunes.iconosDesafio();
             desafio.listaColoresTipoDesafio = new List<Color> { Color.white, Color.cyan, Color.yellow, Color.blue, Color.gray };
             desafio.lblTitulo = Construir.texto("LblTituloDesafio", panel);
             desafio.lblObjetivo = Construir.texto("LblObjetivo", panel);

@@ -14,16 +14,7 @@ namespace Ejemplo
             busquedas.estilosJugadores = PanelesComunes.estilosJugadores(busquedas.gameObject).gameObject;
 
             // el corredor que se muestra, con el traje y el casco que cambian de material
-            GameObject corredor = Construir.objeto("Corredor");
-            var jugadorColor = corredor.AddComponent<JugadorColor>();
-            jugadorColor.listaComponentesColor = new List<EstructColorJugador>();
-            foreach (string parte in new[] { "Traje", "Casco" })
-            {
-                GameObject pieza = Construir.objeto(parte, corredor);
-                var material = new Material { name = "Base-" + parte };
-                pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
-                jugadorColor.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
-            }
+            JugadorColor jugadorColor = PanelesComunes.jugadorColor(Construir.objeto("Corredor"));
 
             GameObject canvas = Construir.ui("Canvas");
             var gui = Construir.objeto<GUISeleccionColor>("GUISeleccionColor", canvas);

@@ -42,6 +42,24 @@ namespace Ejemplo
 
         public static Sprite imagen(string nombre) => Sprite.Create(new Texture2D(4, 4) { name = nombre }, new Rect(0, 0, 4, 4), Vector2.zero);
 
+        // Iconos por tipo de desafío: carrera, time attack, monedas doradas, monedas azules, duelo blanco y negro.
+        public static List<Sprite> iconosDesafio() => new List<Sprite> { imagen("IconoCarrera"), imagen("IconoTimeAttack"), imagen("IconoMonedasDoradas"), imagen("IconoMonedasAzules"), imagen("IconoDuelo") };
+
+        // El JugadorColor de un corredor, con el traje y el casco que cambian de material con el estilo.
+        public static JugadorColor jugadorColor(GameObject modelo)
+        {
+            var color = modelo.AddComponent<JugadorColor>();
+            color.listaComponentesColor = new List<EstructColorJugador>();
+            foreach (string parte in new[] { "Traje", "Casco" })
+            {
+                GameObject pieza = Construir.objeto(parte, modelo);
+                var material = new Material { name = "Base-" + parte };
+                pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
+                color.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
+            }
+            return color;
+        }
+
         public static PanelLoading panelLoading(GameObject padre)
         {
             var panel = Construir.ui("PanelLoading", padre).AddComponent<PanelLoading>();

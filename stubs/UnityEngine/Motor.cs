@@ -44,7 +44,6 @@ namespace UnityEngine
         public static string escena => escenaActual;
 
         public static void registrarEscena(string nombre, Action constructor) => constructores[nombre] = constructor;
-        public static bool tieneEscena(string nombre) => constructores.ContainsKey(nombre);
 
         // Deja el motor como recién arrancado: sin objetos (ni los persistentes), en el tiempo 0 y sin entrada.
         public static void reiniciar()
@@ -318,7 +317,7 @@ namespace UnityEngine
                     .Where(x => x.Name == nombre && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition));
             m = parametros == 1
                 ? candidatos.FirstOrDefault(x => x.GetParameters().Length == 1) ?? candidatos.FirstOrDefault()
-                : candidatos.FirstOrDefault(x => x.GetParameters().Length == 0) ?? candidatos.FirstOrDefault(x => x.GetParameters()[0].IsOptional || true);
+                : candidatos.FirstOrDefault(x => x.GetParameters().Length == 0) ?? candidatos.FirstOrDefault();
             cacheMetodos[llave] = m;
             return m;
         }
