@@ -8,10 +8,12 @@
 //   swipe <x1> <y1> <x2> <y2>  un dedo toca la pantalla en (x1, y1) y se desliza hasta soltarla en (x2, y2), en píxeles
 //                          desde abajo a la izquierda (1280x720); un cuadro por fase: empieza, se mueve, termina
 //   trigger <objeto> [n]   el corredor del jugador n (1 si falta) entra en ese activador: le envía OnTriggerEnter con el
-//                          colisionador del corredor (aquí no hay física que lo haga; p. ej. los avisos del tutorial)
+//                          colisionador del corredor (aquí no hay física que lo haga; p. ej. los avisos del tutorial), u
+//                          OnCollisionEnter si el colisionador del objeto no es trigger (los bloques)
 //   wait <segundos>        deja pasar ese tiempo de juego
 //   look <objeto>          imprime los textos que se ven dentro del objeto (los de un panel recién abierto); en un
-//                          panel sin textos, el color de cada imagen (los iconos de la verificación de controles)
+//                          panel sin textos, el color de cada imagen (los iconos de la verificación de controles); en
+//                          un objeto sin textos ni imágenes (un corredor), su posición
 // Una orden cuyo objeto aún no está en la escena espera a que aparezca (hasta 60 s de juego).
 using System;
 using System.Collections.Concurrent;
@@ -128,10 +130,14 @@ namespace Ejemplo
                     Text[] textos = go.GetComponentsInChildren<Text>();
                     foreach (Text t in textos)
                         if (t.gameObject.activeInHierarchy) salida.WriteLine("[" + t.name + "] " + t.text);
-                    // un panel sin textos (solo iconos) muestra el color de cada imagen
+                    // un panel sin textos (solo iconos) muestra el color de cada imagen; un objeto sin ninguno (un corredor),
+                    // su posición
+                    Image[] imagenes = go.GetComponentsInChildren<Image>();
                     if (textos.Length == 0)
-                        foreach (Image i in go.GetComponentsInChildren<Image>())
+                        foreach (Image i in imagenes)
                             salida.WriteLine(FormattableString.Invariant($"[{i.name}] color {i.color.r:0.##} {i.color.g:0.##} {i.color.b:0.##}"));
+                    Vector3 p = go.transform.position;
+                    if (textos.Length + imagenes.Length == 0) salida.WriteLine(FormattableString.Invariant($"[{go.name}] posición {p.x:0.##} {p.y:0.##} {p.z:0.##}"));
                     return true;
                 }
                 case "key":
@@ -158,7 +164,10 @@ namespace Ejemplo
                     GameObject go = GameObject.Find(partes[1]);
                     GameObject grupo = GameObject.Find("GrupoJugador-" + (partes.Length > 2 ? int.Parse(partes[2]) : 1).ToString("00"));
                     if (go == null || grupo == null) return false;
-                    go.SendMessage("OnTriggerEnter", grupo.GetComponentInChildren<Competidor>().GetComponent<Collider>());
+                    Motor.iniciarPendientes();   // como en click: los Start del cuadro corren antes
+                    Collider corredor = grupo.GetComponentInChildren<Competidor>().GetComponent<Collider>(), propio = go.GetComponent<Collider>();
+                    if (propio != null && !propio.isTrigger) go.SendMessage("OnCollisionEnter", new Collision(corredor));
+                    else go.SendMessage("OnTriggerEnter", corredor);
                     return true;
                 }
                 case "wait":

@@ -70,6 +70,7 @@ namespace Ejemplo
             var ruta = go.AddComponent<MovimientoRuta>();
             ruta.humano = humano;
             ruta.personaje = go.transform;
+            ruta.mascara = 1 << PistasJuego.capaPiso;
             var fisica = go.AddComponent<FisicaVehiculo>();
             fisica.velocidadMinima = 8; fisica.velocidadMaxima = 10; fisica.velocidadMaximaTurbo = 14; fisica.velocidadMaximaSuperTurbo = 18;
             fisica.aceleracion = 5; fisica.desaceleracion = -3; fisica.aceleracionTurbo = 20; fisica.aceleracionSuperTurbo = 30;
@@ -89,12 +90,18 @@ namespace Ejemplo
             ruta.particulasAtaque = particulas.AddComponent<ParticleSystem>();
 
             GameObject carrilGo = Construir.objeto("Carril", go);
-            carrilGo.AddComponent<MovimientoIzqDer>().indiceCarrilInicial = carril;
+            // la pista en blanco no tiene paredes ni obstáculos rígidos: los rayos de los lados y del frente no miran
+            // ninguna capa (ni el colisionador propio ni el de un vecino)
+            var izqDer = carrilGo.AddComponent<MovimientoIzqDer>();
+            izqDer.indiceCarrilInicial = carril;
+            izqDer.mascara = 0;
             carrilGo.AddComponent<MovimientoGirar>();
             GameObject modelo = Construir.objeto("Modelo", carrilGo);
             modelo.AddComponent<Animator>();
             modelo.AddComponent<AnimacionJugador>();
-            modelo.AddComponent<MovimientoFrente>().movimientoRuta = ruta;
+            var frente = modelo.AddComponent<MovimientoFrente>();
+            frente.movimientoRuta = ruta;
+            frente.mascara = 0;
             PanelesComunes.jugadorColor(modelo);
             ruta.objetoFisico = modelo;
             GameObject colisionador = Construir.objeto("Colisionador", carrilGo);

@@ -12,6 +12,7 @@ namespace Ejemplo
         // Semiejes de la elipse que recorre cada pista.
         static readonly Vector2[] formas = { new Vector2(30, 15), new Vector2(40, 18), new Vector2(35, 25) };
         const int puntosRuta = 24;
+        public const int capaPiso = 8;   // la capa del piso, la única que mira el rayo de MovimientoRuta
 
         public static List<GameObject> prefabsObjetos;       // en el orden de ETipoObjeto
         public static List<GameObject> prefabsSegmentos;
@@ -121,6 +122,11 @@ namespace Ejemplo
             GameObject plataforma = Construir.objeto("Plataforma", pista);
             plataforma.AddComponent<MeshRenderer>();
             plataforma.AddComponent<AsignarColorPlataformas>().listaObjetos = new List<GameObject> { plataforma };
+            // el piso: una caja bajo la elipse y sus carriles (±6), con la cara de arriba a la altura de la ruta
+            plataforma.layer = capaPiso;
+            var piso = plataforma.AddComponent<BoxCollider>();
+            piso.center = new Vector3(0, -0.5f, forma.y);
+            piso.size = new Vector3(2 * forma.x + 16, 1, 2 * forma.y + 16);
 
             GameObject segmentos = Construir.objeto("Segmentos", pista);
             var contenedores = new List<ContenedorSegmentos>();

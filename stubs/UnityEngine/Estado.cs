@@ -1,7 +1,7 @@
 // Sustituto de Unity (no es Unity): cámara, render, materiales, sprites, texturas, partículas, animación, sonido
-// y física. No hay renderizador, dispositivo de sonido ni motor de física: estos componentes solo guardan su estado
-// (Physics.Raycast no encuentra nada; los mensajes de trigger y colisión llegan solo cuando el anfitrión o una prueba
-// los envía con SendMessage).
+// y física. No hay renderizador, dispositivo de sonido ni motor de física: estos componentes solo guardan su estado;
+// Physics.Raycast prueba el rayo contra los BoxCollider activos de la escena, y los mensajes de trigger y colisión
+// llegan solo cuando el anfitrión o una prueba los envía con SendMessage.
 using System;
 using System.Collections.Generic;
 
@@ -202,10 +202,8 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
         public Collider collider;
-        public Transform transform => collider?.transform;
     }
 
     public struct LayerMask
@@ -213,25 +211,46 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        public static int NameToLayer(string nombre) => nombre == "Default" ? 0 : -1;
-        public static int GetMask(params string[] nombres) => 0;
-    }
-
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origen, Vector3 direccion) { origin = origen; direction = direccion.normalized; }
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public static bool Raycast(Vector3 origen, Vector3 direccion) { return false; }
-        public static bool Raycast(Vector3 origen, Vector3 direccion, float distancia) { return false; }
-        public static bool Raycast(Vector3 origen, Vector3 direccion, float distancia, int capas) { return false; }
-        public static bool Raycast(Vector3 origen, Vector3 direccion, out RaycastHit golpe) { golpe = default; return false; }
-        public static bool Raycast(Vector3 origen, Vector3 direccion, out RaycastHit golpe, float distancia) { golpe = default; return false; }
-        public static bool Raycast(Vector3 origen, Vector3 direccion, out RaycastHit golpe, float distancia, int capas) { golpe = default; return false; }
-        public static bool Raycast(Ray rayo, out RaycastHit golpe, float distancia) { golpe = default; return false; }
+        // El golpe más cercano del rayo, dentro de la distancia, con los BoxCollider habilitados de los objetos activos
+        // de la escena cuya capa está en la máscara; cada caja con la posición, rotación y escala de su objeto. Como en
+        // Unity, no cuenta una caja que contiene el origen del rayo.
+        public static bool Raycast(Vector3 origen, Vector3 direccion, out RaycastHit golpe, float distancia, int capas)
+        {
+            golpe = default;
+            bool hay = false;
+            direccion = direccion.normalized;
+            foreach (GameObject go in Motor.objetos)
+            {
+                if ((capas & (1 << go.layer)) == 0 || !go.activeInHierarchy) continue;
+                foreach (Component c in go.componentes)
+                {
+                    if (c is not BoxCollider caja || !caja.enabled || caja.destruido) continue;
+                    // el rayo en el espacio de la caja, donde t sigue siendo la distancia en el mundo
+                    Vector3 o = go.transform.InverseTransformPoint(origen);
+                    Vector3 d = go.transform.InverseTransformPoint(origen + direccion) - o;
+                    float entrada = 0, salida = distancia;
+                    for (int eje = 0; eje < 3 && entrada <= salida; eje++)
+                    {
+                        float min = caja.center[eje] - caja.size[eje] / 2, max = caja.center[eje] + caja.size[eje] / 2;
+                        if (Mathf.Abs(d[eje]) < 1e-6f)
+                        {
+                            if (o[eje] < min || o[eje] > max) entrada = float.PositiveInfinity;
+                            continue;
+                        }
+                        float t1 = (min - o[eje]) / d[eje], t2 = (max - o[eje]) / d[eje];
+                        entrada = Mathf.Max(entrada, Mathf.Min(t1, t2));
+                        salida = Mathf.Min(salida, Mathf.Max(t1, t2));
+                    }
+                    if (entrada > salida || entrada <= 0 || (hay && entrada >= golpe.distance)) continue;
+                    hay = true;
+                    golpe = new RaycastHit { point = origen + direccion * entrada, distance = entrada, collider = caja };
+                }
+            }
+            return hay;
+        }
     }
 }

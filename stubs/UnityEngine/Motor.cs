@@ -83,7 +83,7 @@ namespace UnityEngine
         public static void avanzarFrame()
         {
             Time.Avanzar(pasoFrame);
-            IniciarPendientes();
+            iniciarPendientes();
             if (Time.fixedDeltaTime > 0)
             {
                 acumuladorFijo += Time.deltaTime;
@@ -121,8 +121,9 @@ namespace UnityEngine
             Input.FinDeFrame();
         }
 
-        // Start de los comportamientos habilitados que aún no lo corrieron (antes de cualquier Update o clic del cuadro).
-        static void IniciarPendientes()
+        // Start de los comportamientos habilitados que aún no lo corrieron (antes de cualquier Update, clic o trigger del
+        // cuadro).
+        public static void iniciarPendientes()
         {
             foreach (MonoBehaviour b in comportamientos.ToList())
                 if (b.enEnable && !b.iniciado && !b.destruido) { b.iniciado = true; Llamar(b, "Start", null, false); }
@@ -181,7 +182,7 @@ namespace UnityEngine
         public static bool clic(GameObject go)
         {
             if (go is null || !go.activeInHierarchy) return false;
-            IniciarPendientes();   // en Unity el EventSystem procesa el clic en su Update, después de los Start del cuadro
+            iniciarPendientes();   // en Unity el EventSystem procesa el clic en su Update, después de los Start del cuadro
             EventSystems.EventSystem.current ??= new EventSystems.EventSystem();
             EventSystems.EventSystem.current.currentSelectedGameObject = go;
             var datos = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { pointerPress = go };

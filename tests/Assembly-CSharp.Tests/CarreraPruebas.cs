@@ -69,13 +69,13 @@ namespace Pruebas
             Motor.avanzarFrame();
         }
 
-        // Corre la carrera contestando cada medio segundo hasta que la condición se cumple.
-        public static bool correrContestando(bool bien, Func<bool> hasta, int maxFrames)
+        // Corre la carrera contestando cada medio segundo (o cada tantos cuadros) hasta que la condición se cumple.
+        public static bool correrContestando(bool bien, Func<bool> hasta, int maxFrames, int cadaCuadros = 25)
         {
             for (int n = 0; n < maxFrames; n++)
             {
                 if (hasta()) return true;
-                if (n % 25 == 0 && juego().getEstado() == EstadoJuego.Activo && busquedas().getPanelJugador1().transform.Find("PanelPregunta").gameObject.activeInHierarchy) contestar(bien);
+                if (n % cadaCuadros == 0 && juego().getEstado() == EstadoJuego.Activo && busquedas().getPanelJugador1().transform.Find("PanelPregunta").gameObject.activeInHierarchy) contestar(bien);
                 else Motor.avanzarFrame();
             }
             return hasta();

@@ -1,7 +1,6 @@
 // Las formas de jugar la carrera: teclado (Teclado), gamepad (AdministradorInput), deslizamientos en la pantalla
 // (Swipe3, y Swipe2 si se enciende) y los botones de la pantalla (UIClickDownJugadorAcciones y las respuestas de
-// GUIAcciones). Saltar y atacar llegan a MovimientoRuta, pero aquí el corredor nunca pisa el suelo (Physics.Raycast
-// no encuentra nada) y no despega.
+// GUIAcciones). Saltar y atacar sobre el piso se prueban en PistaPruebas.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -61,7 +61,7 @@ namespace Pruebas
             Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionPersonaje, 100));
             Assert.Equal("EV-001", DatosPartida.instancia.codigoEvento);
             Assert.Equal("R-001", DatosPartida.instancia.codigoPista);
-            Assert.Equal("R-001-Obj-000", DatosPartida.instancia.codigoObjetos);
+            Assert.Equal("R-001-Obj-001", DatosPartida.instancia.codigoObjetos);
             Assert.Equal(new[] { "S-O2-001", "R-O2-001" }, DatosPartida.instancia.listaCodigosDificultad);
             Assert.Empty(Motor.errores);
         }

@@ -39,18 +39,37 @@ namespace Pruebas
             Assert.Empty(Motor.errores);
         }
 
+        // Una corrida del modo infinito desde el título (BtnTimeAttack y BtnJugar en la selección de color) en la que el
+        // jugador contesta mal cada tantos cuadros: cada error baja el reloj, así que más seguidos dan menos puntos.
+        static int corridaInfinita(int cadaCuadros)
+        {
+            Usuario.abrir(Escenas.titulo);
+            Usuario.clic("BtnTimeAttack");
+            Usuario.clic("BtnJugar");
+            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.juego, 100));
+            Carrera.esperarPregunta();
+            Assert.False(Carrera.busquedas().getJugadoresPC().activeSelf);
+            Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 3000, cadaCuadros));
+            string puntos = Carrera.texto("PanelIndicadores/TxtPuntuacion").text;
+            Assert.Equal(puntos, Carrera.resultado("PanelResultados/LblPuntuacionValor").text);
+            return int.Parse(puntos);
+        }
+
         [Fact]
-        public void ElModoInfinitoCorreSinPCHastaQueSeAcabaElTiempoYPuntuaPorDistancia()
+        public void ElModoInfinitoCorreSinPCHastaQueSeAcabaElTiempoYGuardaLaMejorPuntuacion()
         {
             using var entorno = new Entorno();
-            Carrera.partida(ETipoPartida.infinito, EModoJuego.timeAttack, ETipoObjetivo.ninguno, 0, 3, false,
-                ETipoPregunta.suma, ETipoPregunta.resta, ETipoPregunta.multiplicacion, ETipoPregunta.division);
-            Carrera.iniciar();
-            Assert.False(Carrera.busquedas().getJugadoresPC().activeSelf);
-            Assert.True(Carrera.correrContestando(false, () => Carrera.juego().getEstado() == EstadoJuego.FinNivel, 2000));
-            string puntos = Carrera.texto("PanelIndicadores/TxtPuntuacion").text;
-            Assert.True(int.Parse(puntos) > 0);
-            Assert.Equal(puntos, Carrera.resultado("PanelResultados/LblPuntuacionValor").text);
+            Usuario.perfil("ANA");
+            string mejor() => Carrera.resultado("PanelResultados/LblMejorPuntuacionTiempo").text;
+            int primera = corridaInfinita(25);
+            Assert.True(primera > 0);
+            Assert.Equal(Carrera.textos.bestScore + ": " + primera, mejor());
+            Assert.True(corridaInfinita(10) < primera);
+            Assert.Equal(Carrera.textos.bestScore + ": " + primera, mejor());
+            int mayor = corridaInfinita(50);
+            Assert.True(mayor > primera);
+            Assert.Equal(Carrera.textos.bestScore + ": " + mayor, mejor());
+            Assert.Equal(mayor, AdministradorDatos.instancia.getDatosModoInfinito());
             Assert.Empty(Motor.errores);
         }
 

@@ -102,5 +102,33 @@ namespace Pruebas
             Assert.Equal(Carrera.textos.levelFailed, Carrera.texto("PanelPreparacionFin/LblPreparacionFin").text);
             Assert.Empty(Motor.errores);
         }
+
+        [Fact]
+        public void ElCorredorPisaElPisoSaltaYAterrizaYAtacandoRompeElBloqueLivianoQueSinAtacarLoRetrasa()
+        {
+            using var entorno = new Entorno();
+            Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.posicion, 1, 3, true, ETipoPregunta.suma);
+            Carrera.iniciar();
+            Transform corredor = Carrera.jugador().transform;
+            Motor.ejecutar(10);
+            Assert.Equal(0f, corredor.position.y, 3);
+            Motor.clic(GameObject.Find("BtnSaltar"));
+            Assert.True(Motor.ejecutarHasta(() => corredor.position.y > 1.5f, 50));
+            Assert.True(Motor.ejecutarHasta(() => corredor.position.y == 0, 100));
+
+            Competidor jugador = corredor.GetComponentInChildren<Competidor>();
+            BloqueLiviano bloque = Object.FindObjectOfType<BloqueLiviano>();
+            Motor.clic(GameObject.Find("BtnAtacar"));
+            tocar(bloque, jugador, "OnCollisionEnter");
+            Motor.avanzarFrame();
+            Assert.True(bloque == null);
+            Assert.Equal(EEstadoCompetidor.Atacando, jugador.getEstadoCompetidor());
+            Motor.ejecutar(40);   // pasa el ataque (0,6 s)
+            var otro = (GameObject)Object.Instantiate(Ejemplo.PistasJuego.prefabsObjetos[(int)ETipoObjeto.Bloque]);
+            tocar(otro.GetComponent<BloqueLiviano>(), jugador, "OnCollisionEnter");
+            Assert.Equal(EEstadoCompetidor.Resbalando, jugador.getEstadoCompetidor());
+            Assert.True(otro != null);
+            Assert.Empty(Motor.errores);
+        }
     }
 }

@@ -77,7 +77,9 @@ public class GUITitulo : MonoBehaviour {
 	public void btnTimeAttack_Click(){
 		DatosPartida.instancia.tipoPartida = ETipoPartida.infinito;
 		DatosPartida.instancia.modoJuego = EModoJuego.timeAttack;
-		DatosPartida.instancia.tipoObjetivo = ETipoObjetivo.ninguno;
+		//objetivo de 0 vueltas: Juego da por alcanzada la corrida de time attack al acabar el tiempo y guarda su puntuación
+		DatosPartida.instancia.tipoObjetivo = ETipoObjetivo.vueltas;
+		DatosPartida.instancia.objetivo = 0;
 		DatosPartida.instancia.cantidadJugadores = 1;
 		DatosPartida.instancia.codigoPista = "R-001";
 		DatosPartida.instancia.codigoObjetos = "R-001-Obj-001";
