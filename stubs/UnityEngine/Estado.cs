@@ -10,11 +10,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float fieldOfView = 60f;
-        public float orthographicSize = 5f;
-        public bool orthographic;
-        public float depth;
-        public Color backgroundColor;
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
@@ -24,8 +19,6 @@ namespace UnityEngine
         public Texture mainTexture;
         public Material() { }
         public Material(Material origen) { color = origen.color; mainTexture = origen.mainTexture; name = origen.name; }
-        public void SetColor(string propiedad, Color c) { if (propiedad == "_Color") color = c; }
-        public Color GetColor(string propiedad) => color;
     }
 
     public class Texture : Object
@@ -47,7 +40,6 @@ namespace UnityEngine
             height = (bytes[20] << 24) | (bytes[21] << 16) | (bytes[22] << 8) | bytes[23];
             return true;
         }
-        public void Apply() { }
     }
 
     public class Sprite : Object
@@ -93,7 +85,6 @@ namespace UnityEngine
     {
         public static Color color;
         public static void DrawWireSphere(Vector3 centro, float radio) { }
-        public static void DrawSphere(Vector3 centro, float radio) { }
         public static void DrawLine(Vector3 a, Vector3 b) { }
     }
 
@@ -118,11 +109,7 @@ namespace UnityEngine
         public readonly Dictionary<string, object> parametros = new Dictionary<string, object>();
         public float speed = 1f;
         public void SetTrigger(string nombre) => disparadores.Add(nombre);
-        public void ResetTrigger(string nombre) => disparadores.Remove(nombre);
-        public void SetBool(string nombre, bool v) => parametros[nombre] = v;
         public void SetFloat(string nombre, float v) => parametros[nombre] = v;
-        public void SetInteger(string nombre, int v) => parametros[nombre] = v;
-        public bool GetBool(string nombre) => parametros.TryGetValue(nombre, out object v) && v is bool b && b;
         public void Play(string estado) => disparadores.Add(estado);
     }
 
@@ -177,16 +164,8 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
         public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
-        public void AddForce(Vector3 f) => velocity += f / mass;
-        public void AddForce(Vector3 f, ForceMode modo) => AddForce(f);
-        public void MovePosition(Vector3 p) => transform.position = p;
     }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
     public class Collision
     {
@@ -196,7 +175,6 @@ namespace UnityEngine
         public GameObject gameObject => collider?.gameObject;
         public Transform transform => collider?.transform;
         public Rigidbody rigidbody => collider?.attachedRigidbody;
-        public Vector3 relativeVelocity;
     }
 
     public struct RaycastHit
@@ -213,8 +191,6 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) => m.value;
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-        public static int NameToLayer(string nombre) => nombre == "Default" ? 0 : -1;
-        public static int GetMask(params string[] nombres) => 0;
     }
 
     public struct Ray
