@@ -172,7 +172,6 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- entrada del anfitrión
         public static void pulsarTecla(KeyCode tecla) => Input.Pulsar(tecla);
-        public static void mantenerTecla(KeyCode tecla, bool abajo) => Input.Mantener(tecla, abajo);
         public static void fijarEje(string eje, float valor) => Input.ejes[eje] = valor;
         public static void pulsarBoton(string boton) => Input.PulsarBoton(boton);
         public static void fijarToques(params Touch[] toques) => Input.toquesActuales = toques;

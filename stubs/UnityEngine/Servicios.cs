@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
@@ -21,13 +20,10 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float fixedTime => time;
-        public static float smoothDeltaTime => deltaTime;
 
         internal static void Avanzar(float paso)
         {
             frameCount++;
-            unscaledDeltaTime = paso;
             deltaTime = paso * timeScale;
             time += deltaTime;
             unscaledTime += paso;
@@ -36,7 +32,7 @@ namespace UnityEngine
         }
         internal static void Reiniciar()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
+            deltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
             frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
         }
     }
@@ -54,23 +50,20 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> abajo = new HashSet<KeyCode>(), pulsadas = new HashSet<KeyCode>(), soltadas = new HashSet<KeyCode>(), deUnFrame = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> pulsadas = new HashSet<KeyCode>();
         static readonly HashSet<string> botonesAbajo = new HashSet<string>(), botonesPulsados = new HashSet<string>();
         internal static readonly Dictionary<string, float> ejes = new Dictionary<string, float>();
         internal static Touch[] toquesActuales = Array.Empty<Touch>();
 
-        internal static void Pulsar(KeyCode k) { pulsadas.Add(k); abajo.Add(k); deUnFrame.Add(k); }
-        internal static void Mantener(KeyCode k, bool v) { if (v) { if (abajo.Add(k)) pulsadas.Add(k); } else if (abajo.Remove(k)) soltadas.Add(k); }
+        internal static void Pulsar(KeyCode k) => pulsadas.Add(k);
         internal static void PulsarBoton(string b) { botonesAbajo.Add(b); botonesPulsados.Add(b); }
         internal static void FinDeFrame()
         {
-            pulsadas.Clear(); soltadas.Clear();
-            foreach (KeyCode k in deUnFrame) if (abajo.Remove(k)) soltadas.Add(k);
-            deUnFrame.Clear();
+            pulsadas.Clear();
             botonesAbajo.Clear(); botonesPulsados.Clear();
             toquesActuales = Array.Empty<Touch>();
         }
-        internal static void Reiniciar() { abajo.Clear(); pulsadas.Clear(); soltadas.Clear(); deUnFrame.Clear(); botonesAbajo.Clear(); botonesPulsados.Clear(); ejes.Clear(); toquesActuales = Array.Empty<Touch>(); }
+        internal static void Reiniciar() { pulsadas.Clear(); botonesAbajo.Clear(); botonesPulsados.Clear(); ejes.Clear(); toquesActuales = Array.Empty<Touch>(); }
 
         static KeyCode Tecla(string nombre)
         {
@@ -90,24 +83,14 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode k) => pulsadas.Contains(k);
-        public static bool GetKey(KeyCode k) => abajo.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => soltadas.Contains(k);
         public static bool GetKeyDown(string k) => GetKeyDown(Tecla(k));
-        public static bool GetKey(string k) => GetKey(Tecla(k));
-        public static bool GetKeyUp(string k) => GetKeyUp(Tecla(k));
         public static bool GetButtonDown(string b) => botonesPulsados.Contains(b);
         public static bool GetButton(string b) => botonesAbajo.Contains(b);
-        public static bool GetButtonUp(string b) => false;
         public static float GetAxis(string eje) => ejes.TryGetValue(eje, out float v) ? v : 0f;
         public static float GetAxisRaw(string eje) => ejes.TryGetValue(eje, out float v) ? (v > 0 ? 1f : v < 0 ? -1f : 0f) : 0f;
-        public static bool GetMouseButtonDown(int b) => false;
-        public static bool GetMouseButton(int b) => false;
-        public static Vector3 mousePosition => Vector3.zero;
         public static bool anyKeyDown => pulsadas.Count > 0 || botonesPulsados.Count > 0;
-        public static bool anyKey => abajo.Count > 0 || botonesAbajo.Count > 0;
         public static int touchCount => toquesActuales.Length;
         public static Touch[] touches => toquesActuales.ToArray();
-        public static Touch GetTouch(int i) => toquesActuales[i];
         public static bool multiTouchEnabled = true;
     }
 
@@ -121,12 +104,8 @@ namespace UnityEngine
     {
         // La plataforma es un ajuste del anfitrión; por defecto la del juego, Android.
         public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isEditor => false;
         public static bool isPlaying => true;
         public static string version = "1.0";
-        public static int targetFrameRate = -1;
-        public static string persistentDataPath => PlayerPrefs.carpeta;
         public static TextWriter salidaUrl = Console.Out;
         public static string loadedLevelName => Motor.escenaActual;
         public static void LoadLevel(string nombre) => SceneManagement.SceneManager.LoadScene(nombre);
@@ -138,20 +117,12 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static float dpi = 160;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
     }
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Debug
     {
         public static void Log(object m) => Motor.registro?.WriteLine(m);
-        public static void LogWarning(object m) => Motor.registro?.WriteLine(m);
         public static void LogError(object m) => Motor.Error(m?.ToString());
-        public static void LogException(Exception e) => Motor.Error(e.ToString());
         public static void DrawRay(Vector3 inicio, Vector3 dir) { }
         public static void DrawRay(Vector3 inicio, Vector3 dir, Color c) { }
         public static void DrawRay(Vector3 inicio, Vector3 dir, Color c, float t) { }
@@ -196,13 +167,10 @@ namespace UnityEngine
         internal static void Recargar() => valores = null;
 
         public static void SetString(string k, string v) => Valores[k] = JsonValue.Create(v);
-        public static void SetInt(string k, int v) => Valores[k] = JsonValue.Create(v);
         public static void SetFloat(string k, float v) => Valores[k] = JsonValue.Create(v);
         public static string GetString(string k) => GetString(k, "");
         public static string GetString(string k, string defecto) => Valores.TryGetValue(k, out var v) && v is JsonValue j && j.TryGetValue(out string s) ? s : defecto;
-        public static int GetInt(string k, int defecto = 0) => Valores.TryGetValue(k, out var v) && v is JsonValue j && j.TryGetValue(out int i) ? i : defecto;
         public static float GetFloat(string k, float defecto = 0f) => Valores.TryGetValue(k, out var v) && v is JsonValue j && j.TryGetValue(out float f) ? f : defecto;
-        public static bool HasKey(string k) => Valores.ContainsKey(k);
         public static void DeleteKey(string k) => Valores.Remove(k);
         public static void DeleteAll() => Valores.Clear();
         public static void Save()
@@ -219,8 +187,6 @@ namespace UnityEngine
         static readonly JsonSerializerOptions opciones = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, opciones);
         public static object FromJson(string json, Type tipo) => JsonSerializer.Deserialize(json, tipo, opciones);
-        public static string ToJson(object o) => JsonSerializer.Serialize(o, o.GetType(), opciones);
-        public static string ToJson(object o, bool bonito) => JsonSerializer.Serialize(o, o.GetType(), new JsonSerializerOptions(opciones) { WriteIndented = bonito });
     }
 
     public class TextAsset : Object
