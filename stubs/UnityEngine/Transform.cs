@@ -36,9 +36,6 @@ namespace UnityEngine
         public int childCount => hijos.Count;
         public Transform GetChild(int i) => hijos[i];
         public int GetSiblingIndex() => padre is null ? 0 : padre.hijos.IndexOf(this);
-        public void SetSiblingIndex(int i) { if (padre is null) return; padre.hijos.Remove(this); padre.hijos.Insert(Mathf.Clamp(i, 0, padre.hijos.Count), this); }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public IEnumerator GetEnumerator() => hijos.ToList().GetEnumerator();
         public bool IsChildOf(Transform otro) { for (Transform t = this; t is not null; t = t.padre) if (t == otro) return true; return false; }
 
@@ -101,12 +98,7 @@ namespace UnityEngine
             return new Vector3(e.x != 0 ? l.x / e.x : 0, e.y != 0 ? l.y / e.y : 0, e.z != 0 ? l.z / e.z : 0);
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-        public void Translate(Vector3 d) => position += rotation * d;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 euler) => rotLocal = rotLocal * Quaternion.Euler(euler);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
         public void LookAt(Vector3 objetivo) => LookAt(objetivo, Vector3.up);
         public void LookAt(Vector3 objetivo, Vector3 arriba) { if ((objetivo - position).sqrMagnitude > 0) rotation = Quaternion.LookRotation(objetivo - position, arriba); }
         public void LookAt(Transform objetivo) => LookAt(objetivo.position);
