@@ -100,7 +100,7 @@ namespace UnityEngine
                 foreach (Invocacion inv in b.invocaciones.Where(i => i.momento <= Time.time).ToList())
                 {
                     if (b.destruido) break;
-                    if (inv.repetir > 0) inv.momento += inv.repetir; else b.invocaciones.Remove(inv);
+                    b.invocaciones.Remove(inv);
                     Llamar(b, inv.metodo, null, false);
                 }
             AvanzarCorrutinas(false);

@@ -37,7 +37,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Destroy(o, 0f);
         public static void Destroy(Object o, float t) { if (!EsNulo(o)) Motor.ProgramarDestruccion(o, t); }
-        public static void DestroyImmediate(Object o) { if (!EsNulo(o)) Motor.DestruirAhora(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -97,7 +96,6 @@ namespace UnityEngine
             }
         }
         public bool isStatic;
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool valor)
         {
@@ -166,10 +164,6 @@ namespace UnityEngine
             if (!recibido && opciones == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + metodo + " has no receiver!");
         }
-        public void BroadcastMessage(string metodo, object valor = null, SendMessageOptions opciones = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in transform.Subarbol().ToList()) t.gameObject.SendMessage(metodo, valor, SendMessageOptions.DontRequireReceiver);
-        }
 
         public static GameObject Find(string nombre)
         {
@@ -185,9 +179,7 @@ namespace UnityEngine
             }
             return Motor.objetos.FirstOrDefault(g => g.name == nombre && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => Motor.objetos.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Motor.objetos.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -200,7 +192,6 @@ namespace UnityEngine
         public Transform transform => go?.transform;
         public override string name { get => go?.name; set { if (go is not null) go.name = value; } }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public Component GetComponent(Type tipo) => go.GetComponent(tipo);
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
@@ -254,18 +245,13 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine corrutina) => corrutina?.Detener();
         public void StopAllCoroutines() { foreach (var c in corrutinas.ToList()) c.Detener(); }
 
-        public void Invoke(string metodo, float tiempo) => invocaciones.Add(new Invocacion { metodo = metodo, momento = Time.time + tiempo, repetir = -1 });
-        public void InvokeRepeating(string metodo, float tiempo, float repetir) => invocaciones.Add(new Invocacion { metodo = metodo, momento = Time.time + tiempo, repetir = repetir });
-        public void CancelInvoke() => invocaciones.Clear();
-        public void CancelInvoke(string metodo) => invocaciones.RemoveAll(i => i.metodo == metodo);
-        public bool IsInvoking(string metodo) => invocaciones.Any(i => i.metodo == metodo);
+        public void Invoke(string metodo, float tiempo) => invocaciones.Add(new Invocacion { metodo = metodo, momento = Time.time + tiempo });
     }
 
     internal class Invocacion
     {
         public string metodo;
         public float momento;
-        public float repetir;
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
