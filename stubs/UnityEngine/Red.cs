@@ -52,7 +52,6 @@ namespace UnityEngine
 
         public bool isDone => tarea.IsCompleted;
         public override bool keepWaiting => !isDone;
-        public float progress => isDone ? 1f : 0f;
         public string error => isDone ? fallo : null;
         public byte[] bytes => isDone ? cuerpo : Array.Empty<byte>();
         public string text => isDone ? Encoding.UTF8.GetString(cuerpo) : "";

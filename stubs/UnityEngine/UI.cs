@@ -18,8 +18,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> oyentes = new List<UnityAction>();
         public void AddListener(UnityAction a) => oyentes.Add(a);
-        public void RemoveListener(UnityAction a) => oyentes.Remove(a);
-        public void RemoveAllListeners() => oyentes.Clear();
         public void Invoke() { foreach (UnityAction a in oyentes.ToList()) a(); }
         internal override UnityEventBase Copiar() { var c = (UnityEvent)MemberwiseClone(); c.oyentes = new List<UnityAction>(oyentes); return c; }
     }
@@ -28,8 +26,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction<T0>> oyentes = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) => oyentes.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => oyentes.Remove(a);
-        public void RemoveAllListeners() => oyentes.Clear();
         public void Invoke(T0 v) { foreach (UnityAction<T0> a in oyentes.ToList()) a(v); }
         internal override UnityEventBase Copiar() { var c = (UnityEvent<T0>)MemberwiseClone(); c.oyentes = new List<UnityAction<T0>>(oyentes); return c; }
     }
@@ -111,8 +107,6 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         public Type type;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
     }
     public class RawImage : MaskableGraphic { public Texture texture; }
 
@@ -135,9 +129,6 @@ namespace UnityEngine.UI
         public bool allowSwitchOff;
         internal readonly List<Toggle> toggles = new List<Toggle>();
         internal void Encendido(Toggle t) { foreach (Toggle o in toggles.ToList()) if (o != t && o.isOn) o.isOn = false; }
-        public bool AnyTogglesOn() => toggles.Any(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => toggles.Where(t => t.isOn);
-        public void SetAllTogglesOff() { foreach (Toggle t in toggles.ToList()) t.isOn = false; }
     }
 
     public class Toggle : Selectable
