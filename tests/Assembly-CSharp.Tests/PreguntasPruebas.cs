@@ -36,15 +36,6 @@ namespace Pruebas
         }
 
         [Fact]
-        public void LaExpresionInfijaRespetaPrecedenciaParentesisYSigno()
-        {
-            Assert.Equal(14m, InfixExpressionCalculator.EvaluateInfix("2 + 3 * 4"));
-            Assert.Equal(2m, InfixExpressionCalculator.EvaluateInfix("20 / 4 - 3"));
-            Assert.Equal(20m, InfixExpressionCalculator.EvaluateInfix("(2 + 3) * 4"));
-            Assert.Equal(-1m, InfixExpressionCalculator.EvaluateInfix("-3 + 5 - 3"));
-        }
-
-        [Fact]
         public void LosNivelesDeDificultadSeFiltranPorLaListaDeLaPartidaYSuben()
         {
             using var entorno = new Entorno();

@@ -1,44 +1,31 @@
 using System.Collections.Generic;
 using System.Globalization;
 
-/// <summary>Evalúa una expresión aritmética escrita en notación infija, como "12 + 3 * 4" o "(8 - 2) / 3",
-/// respetando la precedencia de los operadores y los paréntesis (algoritmo shunting-yard).</summary>
+/// <summary>Evalúa una expresión aritmética de números enteros escrita en notación infija, como "12 + 3 * 4",
+/// respetando la precedencia de los operadores (algoritmo shunting-yard).</summary>
 public static class InfixExpressionCalculator {
 
 	public static decimal EvaluateInfix(string expresion){
 		Stack<decimal> valores = new Stack<decimal> ();
 		Stack<char> operadores = new Stack<char> ();
-		bool esperaOperando = true; //un signo menos donde se espera un operando es el signo del número
 		int i = 0;
 		while (i < expresion.Length) {
 			char c = expresion [i];
 			if (char.IsWhiteSpace (c)) {
 				i++;
-			} else if (char.IsDigit (c) || c == '.' || (c == '-' && esperaOperando)) {
+			} else if (char.IsDigit (c)) {
 				int inicio = i;
 				i++;
-				while (i < expresion.Length && (char.IsDigit (expresion [i]) || expresion [i] == '.')) {
+				while (i < expresion.Length && char.IsDigit (expresion [i])) {
 					i++;
 				}
 				valores.Push (decimal.Parse (expresion.Substring (inicio, i - inicio), CultureInfo.InvariantCulture));
-				esperaOperando = false;
-			} else if (c == '(') {
-				operadores.Push (c);
-				i++;
-			} else if (c == ')') {
-				while (operadores.Peek () != '(') {
-					aplicar (valores, operadores.Pop ());
-				}
-				operadores.Pop ();
-				esperaOperando = false;
-				i++;
 			} else {
 				//antes de guardar el operador se resuelven los anteriores de igual o mayor precedencia
-				while (operadores.Count > 0 && operadores.Peek () != '(' && precedencia (operadores.Peek ()) >= precedencia (c)) {
+				while (operadores.Count > 0 && precedencia (operadores.Peek ()) >= precedencia (c)) {
 					aplicar (valores, operadores.Pop ());
 				}
 				operadores.Push (c);
-				esperaOperando = true;
 				i++;
 			}
 		}
@@ -71,8 +58,6 @@ public static class InfixExpressionCalculator {
 		case '/':
 			valores.Push (izquierdo / derecho);
 			break;
-		default:
-			throw new System.FormatException ("Operador desconocido: " + operador);
 		}
 	}
 }
