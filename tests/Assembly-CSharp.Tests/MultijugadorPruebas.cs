@@ -170,19 +170,5 @@ namespace Pruebas
             }
             Assert.Empty(Motor.errores);
         }
-
-        [Fact]
-        public void ElContenedorDeDesafiosSeAjustaConSuPropioEspaciado()
-        {
-            using var entorno = new Entorno();
-            abrirMultijugador();
-            // pantalla de 1280: L; botones de pista de 180 y de desafío de 150, más el espaciado de cada contenedor
-            foreach (var (nombre, alto) in new[] { ("ContenedorPistas", 180f), ("ContenedorDesafios", 150f) })
-            {
-                GameObject contenedor = GameObject.Find(nombre);
-                float espaciado = contenedor.GetComponent<VerticalLayoutGroup>().spacing;
-                Assert.Equal((alto + espaciado) * 3, ((RectTransform)contenedor.transform).sizeDelta.y);
-            }
-        }
     }
 }

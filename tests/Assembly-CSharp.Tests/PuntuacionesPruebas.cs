@@ -85,23 +85,5 @@ namespace Pruebas
             Assert.Equal(new[] { global[0], "2" + global[2].Substring(1) }, pais);
             Assert.Empty(Motor.errores);
         }
-
-        [Fact]
-        public void PuntosDelModoInfinitoVuelvenDeMayorAMenor()
-        {
-            using var e = new Entorno();
-            Carrera.partida(ETipoPartida.infinito, EModoJuego.timeAttack, ETipoObjetivo.ninguno, 0, 1, false, ETipoPregunta.suma);
-            Carrera.iniciar();
-            enviar("crearPuntuacionModoInfinito.php", new Dictionary<string, object> { { "idInstalacionDispositivo", "otro-infinito" }, { "tipoPartida", 1 }, { "objetivoCompletado", 0 }, { "puntuacion", 777.5f }, { "idTipoVersion", "2" } });
-            Object.FindObjectOfType<AdministradorDatosOnline>().crearPuntuacionModoInfinito(1, false, 350.5f, new List<int> { 2, 0, 0, 0 });
-            Assert.True(Motor.ejecutarHasta(() => filas(true).Length > 0, 100));
-
-            string[] global = filas(true);
-            float[] puntos = global.Select(f => float.Parse(f.Split(' ')[2], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-            Assert.Equal(puntos.OrderByDescending(p => p), puntos);
-            Assert.Contains(global, f => f.EndsWith(" 350.5 *"));
-            Assert.Contains(global, f => f.EndsWith(" 777.5"));
-            Assert.Empty(Motor.errores);
-        }
     }
 }

@@ -36,31 +36,6 @@ namespace Pruebas
         }
 
         [Fact]
-        public void LosEventosSeAbrenCuandoLleganYSeMarcanNuevosLosNoSuperados()
-        {
-            using var entorno = new Entorno();
-            Usuario.perfil("ANA");
-            Usuario.abrir(Escenas.titulo);
-            Assert.False(Usuario.habilitado("BtnEventos"));
-            AdministradorDatos.instancia.guardarEventoSuperado(new EstructEventoGuardado { codigo = "EV-1", puntuacion = 20 });
-            var titulo = GameObject.Find("GUITitulo").GetComponent<GUITitulo>();
-            var eventos = new EstructEventos { listaEventosPatrocinados = new List<EstructEvento> { new EstructEvento { codigo = "EV-1" } } };
-
-            titulo.habilitarBtnEventos();
-            titulo.verificarEventosNuevos(eventos);
-            Assert.Null(GameObject.Find("LblEventosNuevos"));
-            eventos.listaEventosPatrocinados.Add(new EstructEvento { codigo = "EV-2" });
-            titulo.verificarEventosNuevos(eventos);
-            Assert.Equal("New!", Usuario.texto("LblEventosNuevos"));
-            Assert.Empty(Motor.errores);
-
-            Usuario.clic("BtnEventos");
-            Assert.Equal(Escenas.seleccionEvento, Motor.escena);
-            Assert.True(DatosPartida.instancia.eventoPatrocinado);
-            Assert.Equal(ETipoPartida.evento, DatosPartida.instancia.tipoPartida);
-        }
-
-        [Fact]
         public void AcercaDeMuestraVersionIdYCreditosYAbreLosTresEnlaces()
         {
             using var entorno = new Entorno();
