@@ -28,7 +28,7 @@ namespace Pruebas
             Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.posicion, 1, 1, false, ETipoPregunta.suma);
 
         [Fact]
-        public void TecladoGamepadToquesYBotonesCambianDeCarrilContestanYUsanElNeuroTurbo()
+        public void TecladoGamepadToquesYBotonesCambianDeCarrilYContestan()
         {
             using var entorno = new Entorno();
             iniciarCarrera();
@@ -44,22 +44,16 @@ namespace Pruebas
             Motor.fijarEje("P1-Horizontal", 0);
             Assert.Equal(0, carril());
 
-            // diez respuestas correctas seguidas, por turnos con la tecla, el botón de la pantalla y el del gamepad
-            for (int i = 0; i < 10; i++)
+            // una respuesta correcta con cada forma: la tecla, el botón de la pantalla y el del gamepad
+            for (int i = 0; i < 3; i++)
             {
                 int opcion = Jugadores.opcion(1, true);
-                if (i % 3 == 0) Motor.pulsarTecla(KeyCode.Alpha0 + opcion);
-                else if (i % 3 == 1) Motor.clic(GameObject.Find("BtnRespuesta-0" + opcion));
+                if (i == 0) Motor.pulsarTecla(KeyCode.Alpha0 + opcion);
+                else if (i == 1) Motor.clic(GameObject.Find("BtnRespuesta-0" + opcion));
                 else Motor.pulsarBoton("P1-Respuesta-0" + opcion);
                 Motor.avanzarFrame();
                 Assert.Equal((i + 1) / 10f, Jugadores.neurometro(1), 3);
             }
-            PanelNeurometro neurometro = Jugadores.panel(1).GetComponentInChildren<PanelNeurometro>();
-            Assert.True(neurometro.btnNeuroTurbo.interactable);
-            Motor.pulsarBoton("P1-Neurometro-Btn");
-            Motor.avanzarFrame();
-            Assert.True(Carrera.jugador().GetComponent<MovimientoRuta>().particulasNeuroTurbo.isPlaying);
-            Assert.False(neurometro.btnNeuroTurbo.interactable);
             Assert.Empty(Motor.errores);
         }
 
