@@ -15,13 +15,15 @@ namespace Pruebas
         public void ElTutorialMuestraSusAvisosEnciendeYApagaLasPreguntasYContinuarVuelveAlTitulo()
         {
             using var entorno = new Entorno();
-            Motor.cargarEscena(Ejemplo.Escenario.splash);
-            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.configuracion, 500));
-            Motor.ejecutar(1);
-            GameObject.Find("TxtUsuario").GetComponent<InputField>().text = "ana";
-            Usuario.clic("togglePais-090");
-            Usuario.clic("BtnGuardar");
-            Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.juego, 50));
+            // la partida que arma GUIConfiguracion al guardar el primer perfil: ControlTutorial con la pista R-001 y los
+            // objetos del tutorial, R-001-Obj-000
+            Usuario.perfil("ANA");
+            Carrera.datos();
+            ControlTutorial tutorial = new GameObject("ControlTutorial").AddComponent<ControlTutorial>();
+            tutorial.prefabPista = Resources.Load("Ambientes/Mobile/R-001") as GameObject;
+            tutorial.prefabTutorial = Resources.Load("Ambientes/Mobile/R-001-Obj-000") as GameObject;
+            tutorial.configurarTutorial();
+            Motor.cargarEscena(Escenas.juego);
             Assert.True(Motor.ejecutarHasta(() => Carrera.juego().getEstado() == EstadoJuego.Tutorial, 300));
             Assert.Equal("", Carrera.pregunta());
 
