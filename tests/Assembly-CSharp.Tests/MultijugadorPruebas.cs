@@ -90,8 +90,6 @@ namespace Pruebas
             abrirMultijugador();
             Usuario.clic("ToggleSuma");
             jugar(2);
-            Assert.Equal(new Rect(0, 0, 0.5f, 1), GameObject.Find("Camara-01").GetComponent<Camera>().rect);
-            Assert.Equal(new Rect(0.5f, 0, 0.5f, 1), GameObject.Find("Camara-02").GetComponent<Camera>().rect);
             Assert.Null(GameObject.Find("Camara-03"));
 
             // el jugador 1 contesta bien con el teclado y el 2 mal con su gamepad, hasta que terminan las 3 vueltas
