@@ -20,12 +20,12 @@ namespace Pruebas
             Carrera.partida(ETipoPartida.progresivo, EModoJuego.carrera, ETipoObjetivo.posicion, 1, 3, true, ETipoPregunta.suma).dificultad = 3;
             Carrera.iniciar();
             GameObject pcs = Carrera.busquedas().getJugadoresPC();
-            var campeon = pcs.GetComponent<AsignarDificultadJugadoresPC>().listaConfiguracionDificultad[3];
-            var esperada = pcs.GetComponentInChildren<ControlPCDuelo>().incrementarDificultadCompetidor(campeon);   // ControlPC lo aplica siempre
             var colores = new HashSet<string>();
+            // dificultad 3 más el nivel progresivo 1: el campeón (1,5 s, 3 s, 0,9), al que ControlPC siempre le quita 0,5 s
+            // a los tiempos y le suma 0,05 a la probabilidad de acertar
             foreach (ControlPC pc in pcs.GetComponentsInChildren<ControlPC>())
             {
-                Assert.Equal((esperada.limiteInferiorTiempo, esperada.limiteSuperiorTiempo, esperada.probabilidadCorrecto),
+                Assert.Equal((1f, 2.5f, 0.95f),
                     (pc.configuracion.limiteInferiorTiempo, pc.configuracion.limiteSuperiorTiempo, pc.configuracion.probabilidadCorrecto));
                 colores.Add(pc.GetComponentInChildren<SkinnedMeshRenderer>().material.name);
             }
