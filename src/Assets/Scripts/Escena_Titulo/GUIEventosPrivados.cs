@@ -192,7 +192,7 @@ public class GUIEventosPrivados : MonoBehaviour {
 							if (indiceCodigoImagenBanner >= 0) {
 								if (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner != null) {
 									read = arrPanelEventoPatrocinado [i].asignarImagen (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner);
-								arrPanelEventoPatrocinado [i].evaluarTiempo (eevento.tiempoActual);
+									arrPanelEventoPatrocinado [i].evaluarTiempo (eevento.tiempoActual);
 									print (read);
 									r = r & read;
 								}
