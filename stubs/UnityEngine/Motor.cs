@@ -100,7 +100,7 @@ namespace UnityEngine
                 foreach (Invocacion inv in b.invocaciones.Where(i => i.momento <= Time.time).ToList())
                 {
                     if (b.destruido) break;
-                    if (inv.repetir > 0) inv.momento += inv.repetir; else b.invocaciones.Remove(inv);
+                    b.invocaciones.Remove(inv);
                     Llamar(b, inv.metodo, null, false);
                 }
             AvanzarCorrutinas(false);
@@ -173,7 +173,6 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- entrada del anfitrión
         public static void pulsarTecla(KeyCode tecla) => Input.Pulsar(tecla);
-        public static void mantenerTecla(KeyCode tecla, bool abajo) => Input.Mantener(tecla, abajo);
         public static void fijarEje(string eje, float valor) => Input.ejes[eje] = valor;
         public static void pulsarBoton(string boton) => Input.PulsarBoton(boton);
         public static void fijarToques(params Touch[] toques) => Input.toquesActuales = toques;

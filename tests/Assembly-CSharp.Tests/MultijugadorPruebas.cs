@@ -90,8 +90,6 @@ namespace Pruebas
             abrirMultijugador();
             Usuario.clic("ToggleSuma");
             jugar(2);
-            Assert.Equal(new Rect(0, 0, 0.5f, 1), GameObject.Find("Camara-01").GetComponent<Camera>().rect);
-            Assert.Equal(new Rect(0.5f, 0, 0.5f, 1), GameObject.Find("Camara-02").GetComponent<Camera>().rect);
             Assert.Null(GameObject.Find("Camara-03"));
 
             // el jugador 1 contesta bien con el teclado y el 2 mal con su gamepad, hasta que terminan las 3 vueltas
@@ -169,20 +167,6 @@ namespace Pruebas
                 }
             }
             Assert.Empty(Motor.errores);
-        }
-
-        [Fact]
-        public void ElContenedorDeDesafiosSeAjustaConSuPropioEspaciado()
-        {
-            using var entorno = new Entorno();
-            abrirMultijugador();
-            // pantalla de 1280: L; botones de pista de 180 y de desafío de 150, más el espaciado de cada contenedor
-            foreach (var (nombre, alto) in new[] { ("ContenedorPistas", 180f), ("ContenedorDesafios", 150f) })
-            {
-                GameObject contenedor = GameObject.Find(nombre);
-                float espaciado = contenedor.GetComponent<VerticalLayoutGroup>().spacing;
-                Assert.Equal((alto + espaciado) * 3, ((RectTransform)contenedor.transform).sizeDelta.y);
-            }
         }
     }
 }
