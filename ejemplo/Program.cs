@@ -18,9 +18,9 @@ namespace Ejemplo
             {
                 switch (args[i])
                 {
-                    case "--frames": frames = int.Parse(args[++i]); break;
-                    case "--escena": escena = args[++i]; break;
-                    case "--datos": PlayerPrefs.carpeta = Path.GetFullPath(args[++i]); break;
+                    case "--frames" when i + 1 < args.Length && int.TryParse(args[i + 1], out frames): i++; break;
+                    case "--escena" when i + 1 < args.Length: escena = args[++i]; break;
+                    case "--datos" when i + 1 < args.Length: PlayerPrefs.carpeta = Path.GetFullPath(args[++i]); break;
                     case "--log": Motor.registro = Console.Error; break;
                     case "--rapido": tiempoReal = false; break;
                     case "--tiempo-real": tiempoReal = true; break;

@@ -34,7 +34,8 @@ namespace Ejemplo
             foreach (string color in colores)
                 estilos.listaEstilosJugador.Add(new EstructEstiloJugador
                 {
-                    listaMateriales = new List<Material> { new Material { name = color + "-Traje" }, new Material { name = color + "-Casco" } },
+                    listaMateriales = new List<Material> { new Material(Shader.Find("Standard")) { name = color + "-Traje" },
+                        new Material(Shader.Find("Standard")) { name = color + "-Casco" } },
                     imagenCara = imagen("Cara" + color)
                 });
             return estilos;
@@ -53,7 +54,7 @@ namespace Ejemplo
             foreach (string parte in new[] { "Traje", "Casco" })
             {
                 GameObject pieza = Construir.objeto(parte, modelo);
-                var material = new Material { name = "Base-" + parte };
+                var material = new Material(Shader.Find("Standard")) { name = "Base-" + parte };
                 pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
                 color.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
             }

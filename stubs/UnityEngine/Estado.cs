@@ -13,11 +13,17 @@ namespace UnityEngine
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
+    public class Shader : Object
+    {
+        public static Shader Find(string nombre) => new Shader { name = nombre };
+    }
+
     public class Material : Object
     {
         public Color color = Color.white;
         public Texture mainTexture;
-        public Material() { }
+        internal Material() { }
+        public Material(Shader shader) { }
         public Material(Material origen) { color = origen.color; mainTexture = origen.mainTexture; name = origen.name; }
     }
 
