@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class cielo : MonoBehaviour {
+public class Cielo : MonoBehaviour {
     // Atributos Públicos
     public Material materialCielo;
 
