@@ -107,6 +107,10 @@ namespace Pruebas
             Assert.Matches(@"^\d\d'\d\d''\d\d$", Carrera.resultado("PanelResultados/LblTiempo").text);
             Assert.StartsWith(Carrera.textos.bestTime + ": ", Carrera.resultado("PanelResultados/LblMejorPuntuacionTiempo").text);
             Assert.Equal("S-001", AdministradorDatos.instancia.getDatosNiveles()[0].codigo);
+            // un segundo aviso de fin del mismo jugador no vuelve a cerrar el nivel ni suma otra vez sus aciertos
+            int sumas = OperacionesDatos.getDatos().totalSumas;
+            Carrera.juego().notificarFinJugador(1);
+            Assert.Equal((EstadoJuego.FinNivel, sumas), (Carrera.juego().getEstado(), OperacionesDatos.getDatos().totalSumas));
             Assert.Empty(Motor.errores);
             Motor.clic(GameObject.Find("BtnMenu"));
             Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.seleccionNivel, 10));

@@ -81,6 +81,10 @@ namespace Pruebas
             Assert.Contains(saludo, new List<string> { "welcome", "internetConnection", "exerciseYourBrain", "beCurious", "followFacebook", "healthyDiet", "hashtagNeuroRacer" }
                 .ConvertAll(k => espanol[k].Replace("###", "LUZ")));
             Assert.Empty(Motor.errores);
+
+            // un perfil guardado sin cifrar, como lo guardaban las versiones anteriores, se sigue leyendo
+            PlayerPrefs.SetString(OperacionesDatos.keyDatos, "{\"idUs\":\"LUZ\",\"idLen\":1}");
+            Assert.Equal("LUZ", OperacionesDatos.getDatos().nombre);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Prepara cada prueba como un arranque nuevo del juego: motor vacío, datos guardados en una carpeta temporal,
-// singletons del juego en null y las escenas del arranque registradas.
+// singletons del juego en null y las escenas del arranque registradas; al terminar, la cultura del hilo vuelve a la suya.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,6 +15,7 @@ namespace Pruebas
     public class Entorno : IDisposable
     {
         public readonly string carpeta = Path.Combine(Path.GetTempPath(), "pruebas-" + Guid.NewGuid().ToString("N"));
+        readonly CultureInfo cultura = CultureInfo.CurrentCulture;
 
         public Entorno()
         {
@@ -41,6 +43,7 @@ namespace Pruebas
         public void Dispose()
         {
             Motor.reiniciar();
+            CultureInfo.CurrentCulture = cultura;
             try { Directory.Delete(carpeta, true); } catch (IOException) { }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -92,6 +93,8 @@ namespace Pruebas
             Assert.Equal("LOPEZ", perfil.iApellido);
             Assert.True(SpinWait.SpinUntil(() => servidor.getInscritos("EV-002").Contains(perfil.idInstalacionDispositivo), 5000));
             Assert.Equal("ana@correo.example", servidor.getInstalacion(perfil.idInstalacionDispositivo)["iCorreo"]);
+            // los datos personales no quedan legibles en las preferencias
+            Assert.DoesNotContain("LOPEZ", PlayerPrefs.GetString(OperacionesDatos.keyDatos));
 
             abrirEventos();
             clic("BtnJugarPublico-1");
@@ -103,6 +106,11 @@ namespace Pruebas
         public void PinErradoDiceQueNoHayEventosYElBuenoTraeLosSuyosSinJugarElTerminadoYQuedaGuardado()
         {
             using var e = new Entorno();
+            // un dispositivo con coma decimal lee los colores del servidor ("0-0.5-0.2") con punto
+            var coma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            coma.NumberFormat.NumberDecimalSeparator = ",";
+            coma.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = coma;
             abrirEventos();
             clic("BtnEventosPrivados");
             InputField pin = GameObject.Find("InputPin").GetComponent<InputField>();
@@ -117,6 +125,7 @@ namespace Pruebas
             esperar("ImgBannerPrivado-1");
             Assert.Null(GameObject.Find("LblNoSeEncontraronEventos"));
             Assert.Equal("San Jose School Olympics", texto("LblNombrePrivado-0"));
+            Assert.Equal(new Color(0f, 0.5f, 0.2f), GameObject.Find("FondoBannerPrivado-0").GetComponent<Image>().color);
             Assert.NotNull(GameObject.Find("BtnJugarPrivado-0"));
             Assert.Equal("0:00:00", texto("LblTiempoPrivado-1"));
             Assert.Null(GameObject.Find("BtnJugarPrivado-1")); // terminado: no se juega

@@ -80,6 +80,20 @@ namespace Pruebas
             Assert.True(Jugadores.panel(3).Find("PanelPregunta/PanelBotones-GamePad").gameObject.activeSelf);
             Assert.False(Jugadores.panel(4).gameObject.activeSelf);
             Assert.True(Carrera.busquedas().getJugadoresPC().activeSelf);
+
+            // de vuelta en la pantalla (aquí sin los interruptores opcionales de gamepad y PC), la pista y el desafío
+            // de la partida quedan marcados y jugar sin tocarlos los repite
+            Motor.registrarEscena(Escenas.seleccionNivelMulti, () =>
+            {
+                Ejemplo.EscenaSeleccionNivelMulti.construir();
+                var datos = GameObject.Find("GUIDatosPartidaMultiplayer").GetComponent<GUIDatosPartidaMultiplayer>();
+                datos.toggleUtilizarGamepad = datos.toggleUtilizarJugadoresPC = null;
+            });
+            Usuario.abrir(Escenas.seleccionNivelMulti);
+            Assert.Equal((Color.white, Color.white), (GameObject.Find("BtnPista-2").GetComponent<Image>().color, GameObject.Find("BtnDesafio-1").GetComponent<Image>().color));
+            Assert.Equal(Color.gray, GameObject.Find("BtnDesafio-0").GetComponent<Image>().color);
+            jugar(2);
+            Assert.Equal(("R-003", EModoJuego.timeAttack, 1, true), (d.codigoPista, d.modoJuego, d.indiceDesafio, d.utilizarGamePad));
             Assert.Empty(Motor.errores);
         }
 

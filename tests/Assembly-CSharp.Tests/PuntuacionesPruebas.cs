@@ -57,6 +57,9 @@ namespace Pruebas
             Rotulo rotulo = GameObject.Find("Rotulo-1").GetComponent<Rotulo>();
             Assert.True(rotulo.listaRenderers[0].gameObject.activeSelf);
             Assert.Equal(1024, rotulo.listaRenderers[0].sprite.texture.width);
+            Sprite sprite = rotulo.listaRenderers[0].sprite;
+            Motor.avanzarFrame();
+            Assert.Same(sprite, rotulo.listaRenderers[0].sprite);   // la imagen se asigna una vez, no cada cuadro
             Assert.Equal(new Color(0.1f, 0.4f, 0.9f), rotulo.objFondo.GetComponent<Renderer>().material.color);
             Assert.Empty(Motor.errores);
         }

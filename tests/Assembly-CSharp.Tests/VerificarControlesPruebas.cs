@@ -47,5 +47,23 @@ namespace Pruebas
             Assert.True(Motor.ejecutarHasta(() => Motor.escena == Escenas.titulo, 30));
             Assert.Empty(Motor.errores);
         }
+
+        [Fact]
+        public void ConMenosPanelesQueJugadoresSoloSeVerificanLosPanelesQueHay()
+        {
+            using var entorno = new Entorno();
+            Usuario.perfil("ANA");
+            // una escena con los paneles de dos jugadores para los cuatro de VerificarInput
+            Motor.registrarEscena(Escenas.verificarControles, () =>
+            {
+                Ejemplo.EscenaVerificarControles.construir();
+                foreach (string panel in new[] { "PanelJugador-03", "PanelJugador-04" }) GameObject.Find(panel).transform.SetParent(null);
+            });
+            Usuario.abrir(Escenas.verificarControles);
+            Motor.pulsarBoton("P2-Respuesta-02");
+            Motor.avanzarFrame();
+            Assert.Equal(Color.green, icono(2, "AccionArriba"));
+            Assert.Empty(Motor.errores);
+        }
     }
 }

@@ -46,8 +46,15 @@ public class GUISeleccionNivelMulti : MonoBehaviour
     {
         administradorBusquedas = GameObject.Find("AdministradorBusquedas").GetComponent<AdministradorBusquedas>();
         administradorSonidos = administradorBusquedas.getAdministradorSonidos().GetComponent<AdministradorSonidos>();
-        indicePista = DatosPartida.instancia.indicePista;
-        indiceObjetos = DatosPartida.instancia.indiceDesafio;
+        //la pista y el desafío de la última partida multijugador, con su código y su modo
+        if (DatosPartida.instancia.tipoPartida == ETipoPartida.multijugador)
+        {
+            indicePista = DatosPartida.instancia.indicePista;
+            indiceDesafio = DatosPartida.instancia.indiceDesafio;
+            codigoPista = DatosPartida.instancia.codigoPista;
+            modoJuego = DatosPartida.instancia.modoJuego;
+            tipoObjetivo = DatosPartida.instancia.tipoObjetivo;
+        }
 
         //Ordenar los botones de pista
         arrBtnsPista = new Button[contenedorPistas.transform.childCount];
@@ -94,7 +101,7 @@ public class GUISeleccionNivelMulti : MonoBehaviour
     public void btnJugar()
     {
         DatosPartida.instancia.indicePista = indicePista;
-        DatosPartida.instancia.indiceDesafio = indiceObjetos;
+        DatosPartida.instancia.indiceDesafio = indiceDesafio;
         string temp2 = codigoPista;
         if (codigoPista[0] == 'S')
         {

@@ -78,7 +78,7 @@ public class VerificarInput : MonoBehaviour
 
 		listaGuiAcciones = new List<GUIVerificarAcciones> ();
 
-		for (int i = 0; i < cantidadJugadoresH; i++) {
+		for (int i = 0; i < listaPanelesJugadores.Count; i++) {
 			GUIVerificarAcciones guiAccion = listaPanelesJugadores [i].GetComponentInChildren<GUIVerificarAcciones> ();
 			listaGuiAcciones.Add (guiAccion);
 		}
@@ -94,6 +94,9 @@ public class VerificarInput : MonoBehaviour
 	private void leerEntradas ()
 	{
 		numeroJugador = 1; //1..n
+		if (numeroJugador > listaGuiAcciones.Count) {
+			return;
+		}
 	
 		listaGuiAcciones [numeroJugador - 1].asignarColoresInactivo ();
 
@@ -147,13 +150,16 @@ public class VerificarInput : MonoBehaviour
 			listaGuiAcciones [numeroJugador - 1].moverDer ();
 		}
 
-		if (Input.GetAxis (P1Horizontal) < 0) {
+		if (Input.GetAxisRaw (P1Horizontal) < 0) {
 			listaGuiAcciones [numeroJugador - 1].moverIzq ();
 		}
 
 		/////////////////////
 
 		numeroJugador = 2; //1..n
+		if (numeroJugador > listaGuiAcciones.Count) {
+			return;
+		}
 
 		listaGuiAcciones [numeroJugador - 1].asignarColoresInactivo ();
 
@@ -207,12 +213,15 @@ public class VerificarInput : MonoBehaviour
 			listaGuiAcciones [numeroJugador - 1].moverDer ();
 		}
 
-		if (Input.GetAxis (P2Horizontal) < 0) {
+		if (Input.GetAxisRaw (P2Horizontal) < 0) {
 			listaGuiAcciones [numeroJugador - 1].moverIzq ();
 		}
 
 		/////////////////////////////////////////
 		numeroJugador = 3; //1..n
+		if (numeroJugador > listaGuiAcciones.Count) {
+			return;
+		}
 
 		listaGuiAcciones [numeroJugador - 1].asignarColoresInactivo ();
 
@@ -266,13 +275,16 @@ public class VerificarInput : MonoBehaviour
 			listaGuiAcciones [numeroJugador - 1].moverDer ();
 		}
 
-		if (Input.GetAxis (P3Horizontal) < 0) {
+		if (Input.GetAxisRaw (P3Horizontal) < 0) {
 			listaGuiAcciones [numeroJugador - 1].moverIzq ();
 		}
 
 		/////////////////////
 
 		numeroJugador = 4; //1..n
+		if (numeroJugador > listaGuiAcciones.Count) {
+			return;
+		}
 
 		listaGuiAcciones [numeroJugador - 1].asignarColoresInactivo ();
 
@@ -326,7 +338,7 @@ public class VerificarInput : MonoBehaviour
 			listaGuiAcciones [numeroJugador - 1].moverDer ();
 		}
 
-		if (Input.GetAxis (P4Horizontal) < 0) {
+		if (Input.GetAxisRaw (P4Horizontal) < 0) {
 			listaGuiAcciones [numeroJugador - 1].moverIzq ();
 		}
 	}//leerEntradas

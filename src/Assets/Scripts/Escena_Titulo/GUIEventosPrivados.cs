@@ -325,9 +325,9 @@ public class GUIEventosPrivados : MonoBehaviour {
 
 		float[] fColor = new float[3];
 
-		fColor [0] = float.Parse (valoresColor [0]);
-		fColor [1] = float.Parse (valoresColor [1]);
-		fColor [2] = float.Parse (valoresColor [2]);
+		fColor [0] = float.Parse (valoresColor [0], System.Globalization.CultureInfo.InvariantCulture);
+		fColor [1] = float.Parse (valoresColor [1], System.Globalization.CultureInfo.InvariantCulture);
+		fColor [2] = float.Parse (valoresColor [2], System.Globalization.CultureInfo.InvariantCulture);
 
 		return new Color (fColor [0], fColor [1], fColor [2]);
 	}

@@ -33,6 +33,7 @@ public class Rotulos : MonoBehaviour {
 				if (DatosPartida.instancia.codigoEvento == ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [i].codigoEvento) 
 				{
 					asignarImagen (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [i].texturaBanner);
+					imagenesAsignadas = true;
 				}
 			}
 		}

@@ -115,7 +115,10 @@ public class GUIDatosPartidaMultiplayer : MonoBehaviour
         DatosPartida.instancia.codigoEvento = string.Empty;
         DatosPartida.instancia.eventoPatrocinado = false;
         DatosPartida.instancia.permitirConfiguracion = false;
-        DatosPartida.instancia.utilizarGamePad = toggleUtilizarGamepad.isOn;
+        if (toggleUtilizarGamepad != null)
+        {
+            DatosPartida.instancia.utilizarGamePad = toggleUtilizarGamepad.isOn;
+        }
         DatosPartida.instancia.modoJuego = modoJuego;
         DatosPartida.instancia.tipoObjetivo = tipoObjetivo;
         DatosPartida.instancia.objetivo = 0;
@@ -124,7 +127,10 @@ public class GUIDatosPartidaMultiplayer : MonoBehaviour
         DatosPartida.instancia.prefabPista = conjuntoPistasCarrera.getPista(codigoPista);
         DatosPartida.instancia.prefabObjetos = conjuntoPistasCarrera.getObjetos(codigoObjetos);
         DatosPartida.instancia.totalVueltas = 3;
-        DatosPartida.instancia.utilizarJugadoresPC = toggleUtilizarJugadoresPC.isOn;
+        if (toggleUtilizarJugadoresPC != null)
+        {
+            DatosPartida.instancia.utilizarJugadoresPC = toggleUtilizarJugadoresPC.isOn;
+        }
         DatosPartida.instancia.suma = toggleSuma.isOn;
         DatosPartida.instancia.resta = toggleResta.isOn;
         DatosPartida.instancia.multiplicacion = toggleMultiplicacion.isOn;

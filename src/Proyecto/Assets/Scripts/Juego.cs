@@ -194,6 +194,10 @@ public class Juego : MonoBehaviour
         {
             listaJugadoresTerminaron.Add(numeroJugador);
         }
+        else
+        {
+            return;
+        }
 
         if((listaJugadoresTerminaron.Count + listaJugadoresRetirados.Count) == configuracionPartida.cantidadJugadoresH)
         {
@@ -207,6 +211,10 @@ public class Juego : MonoBehaviour
         if(!listaJugadoresRetirados.Contains(numeroJugador))
         {
             listaJugadoresRetirados.Add(numeroJugador);
+        }
+        else
+        {
+            return;
         }
 
         if((listaJugadoresTerminaron.Count + listaJugadoresRetirados.Count) == configuracionPartida.cantidadJugadoresH)

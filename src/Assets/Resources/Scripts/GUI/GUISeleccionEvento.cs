@@ -339,9 +339,9 @@ public class GUISeleccionEvento : MonoBehaviour
     {
         string[] arrValoresColor = strColor.Split('-');
 
-        float canalR = float.Parse(arrValoresColor[0]);
-        float canalG = float.Parse(arrValoresColor[1]);
-        float canalB = float.Parse(arrValoresColor[2]);
+        float canalR = float.Parse(arrValoresColor[0], System.Globalization.CultureInfo.InvariantCulture);
+        float canalG = float.Parse(arrValoresColor[1], System.Globalization.CultureInfo.InvariantCulture);
+        float canalB = float.Parse(arrValoresColor[2], System.Globalization.CultureInfo.InvariantCulture);
 
         Color color = new Color(canalR, canalG, canalB);
 

@@ -58,7 +58,8 @@ public static class OperacionesDatos
 
         string resultado = MiniJSON.Json.Serialize(datos);
 
-        PlayerPrefs.SetString(keyDatos, resultado);
+        //la clave y los datos personales se guardan cifrados
+        PlayerPrefs.SetString(keyDatos, new AES256().Encrypt(resultado));
         PlayerPrefs.Save();
     }
 
@@ -85,6 +86,11 @@ public static class OperacionesDatos
 
         if (resultado != "")
         {
+            //los datos guardados antes de cifrarlos son JSON sin cifrar
+            if (!resultado.StartsWith("{"))
+            {
+                resultado = new AES256().Decrypt(resultado);
+            }
             var datosDiccionario = MiniJSON.Json.Deserialize(resultado) as Dictionary<string, object>;
 
             if (datosDiccionario.ContainsKey("idInst"))
