@@ -1094,7 +1094,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 
 	//Actualizar configuracion anuncios
 	public void actualizarInstalacionConfiguracionAnuncios(EstructDatosApp estructDatosApp, float probabilidadMuestraAnuncio){
-		string datos = serializarDatosConfiguracionAnuncios (estructDatosApp.idInstalacionDispositivo,probabilidadMuestraAnuncio.ToString());
+		string datos = serializarDatosConfiguracionAnuncios (estructDatosApp.idInstalacionDispositivo,probabilidadMuestraAnuncio.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 		AES256 aes = new AES256 ();
 		string datosEnviados = aes.Encrypt (datos);

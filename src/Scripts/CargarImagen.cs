@@ -55,6 +55,7 @@ public class CargarImagen : MonoBehaviour
 
         if(www.error!=null)
         {
+            www.Dispose();
             Destroy(gameObject);
         }
         else
@@ -65,6 +66,7 @@ public class CargarImagen : MonoBehaviour
 
             ConjuntoImagenesCargadas.instancia.listaImagenesCargadas.Add(nuevaEstructImagenCargada);
 
+            www.Dispose();
             Destroy(gameObject);
         }
     }

@@ -99,5 +99,6 @@ public class CargarImagenesPatrocinadores : MonoBehaviour
                 ConjuntoImagenesCargadas.instancia.listaImagenesCargadas[indiceCargado].texturaBanner=texturaBanner;
             }
         }
+        www.Dispose();
     }
 }

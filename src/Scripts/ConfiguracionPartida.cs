@@ -124,7 +124,7 @@ public class ConfiguracionPartida : MonoBehaviour
             ajustesUI.ajustarPanelAcciones(cantidadJugadoresH);
             ajustesUI.ajustarPanelPregunta(cantidadJugadoresH);
 
-            if(!DatosPartida.instancia.utilizarJugadoresPC)
+            if(DatosPartida.instancia!=null && !DatosPartida.instancia.utilizarJugadoresPC)
             {
                 jugadoresPC.SetActive(false);	
             }
@@ -138,7 +138,7 @@ public class ConfiguracionPartida : MonoBehaviour
             }
             else
             {
-                listaJugadoresH[0].GetComponentInChildren<JugadorColor>().asignarNuevoColor(DatosPartida.instancia.indiceMaterialJugadorH1);
+                listaJugadoresH[0].GetComponentInChildren<JugadorColor>().asignarNuevoColor(DatosPartida.instancia!=null ? DatosPartida.instancia.indiceMaterialJugadorH1 : 0);
             }
         }
     }

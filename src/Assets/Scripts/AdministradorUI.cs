@@ -153,7 +153,7 @@ public class AdministradorUI : MonoBehaviour {
             estructUIJugador.lblPreparacionFin = listaPanelesJugadores[idPanelJugador].transform.Find("PanelPreparacionFin").transform.Find("LblPreparacionFin").gameObject;
 
             estructUIJugador.panelNeurometro = listaPanelesJugadores[idPanelJugador].transform.Find("PanelIndicadores").transform.Find("PanelNeurometro").gameObject;
-            if (DatosPartida.instancia.tipoPartida != ETipoPartida.multijugador || DatosPartida.instancia.tipoPartida != ETipoPartida.multijugador && DatosPartida.instancia.cantidadJugadores == 1) {
+            if (DatosPartida.instancia.tipoPartida != ETipoPartida.multijugador || DatosPartida.instancia.tipoPartida == ETipoPartida.multijugador && DatosPartida.instancia.cantidadJugadores == 1) {
                 estructUIJugador.panelNeurometro.SetActive(false);
                 estructUIJugador.panelNeurometro = listaPanelesJugadores[idPanelJugador].transform.Find("PanelIndicadores").transform.Find("PanelNeurometro-01").gameObject;
             } else {

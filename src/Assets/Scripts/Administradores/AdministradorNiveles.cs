@@ -129,7 +129,7 @@ public class AdministradorNiveles : MonoBehaviour {
 		DatosPartida.instancia.multiplicacion = estructNivel.multiplicacion;
 		DatosPartida.instancia.division = estructNivel.division;
 		DatosPartida.instancia.dificultad = estructNivel.dificultad;
-		DatosPartida.instancia.incrementarDificultadSegunTiempo = true;
+		DatosPartida.instancia.incrementarDificultadSegunTiempo = estructNivel.incrementarDificultadSegunTiempo;
 		DatosPartida.instancia.segundosIncrementoDificultad = estructNivel.segundosIncrementoDificultad;
 		DatosPartida.instancia.listaCodigosDificultad = generarListaCodigosDificultad (estructNivel.listaCodigosDificultad);
 		DatosPartida.instancia.codigoNivel = codigoNivel;

@@ -86,7 +86,7 @@ public class AdministradorInput : MonoBehaviour
         }
 
         listaGuiAcciones=new List<GUIAcciones>();
-        for(int i=0; i<configuracionPartida.cantidadJugadoresH; i++)
+        for(int i=0; i<listaPanelesJugadores.Count; i++)
         {
             GUIAcciones tempGUIAcciones = (GUIAcciones)listaPanelesJugadores[i].GetComponentInChildren<GUIAcciones>();
             listaGuiAcciones.Add(tempGUIAcciones);
@@ -155,7 +155,7 @@ public class AdministradorInput : MonoBehaviour
             {
                 listaGuiAcciones[numeroJugador-1].moverDer();
             }
-            if(Input.GetAxis(P1Horizontal)<0)
+            if(Input.GetAxisRaw(P1Horizontal)<0)
             {
                 listaGuiAcciones[numeroJugador-1].moverIzq();
             }
@@ -208,7 +208,7 @@ public class AdministradorInput : MonoBehaviour
             {
                 listaGuiAcciones[numeroJugador-1].moverDer();
             }
-            if(Input.GetAxis(P2Horizontal)<0)
+            if(Input.GetAxisRaw(P2Horizontal)<0)
             {
                 listaGuiAcciones[numeroJugador-1].moverIzq();
             }
@@ -261,7 +261,7 @@ public class AdministradorInput : MonoBehaviour
             {
                 listaGuiAcciones[numeroJugador-1].moverDer();
             }
-            if(Input.GetAxis(P3Horizontal)<0)
+            if(Input.GetAxisRaw(P3Horizontal)<0)
             {
                 listaGuiAcciones[numeroJugador-1].moverIzq();
             }
@@ -314,7 +314,7 @@ public class AdministradorInput : MonoBehaviour
             {
                 listaGuiAcciones[numeroJugador-1].moverDer();
             }
-            if(Input.GetAxis(P4Horizontal)<0)
+            if(Input.GetAxisRaw(P4Horizontal)<0)
             {
                 listaGuiAcciones[numeroJugador-1].moverIzq();
             }

@@ -12,6 +12,7 @@ public class Swipe2 : MonoBehaviour
     private Vector3 lp;   //Last touch position
     private float dragDistance;  //minimum distance for a swipe to be registered
     List<Vector3> touchPositions = new List<Vector3>();
+    private int dedo;  //fingerId of the touch in touchPositions
     public GUIAcciones guiAcciones;
 
     void Start()
@@ -23,11 +24,12 @@ public class Swipe2 : MonoBehaviour
     {
         foreach (Touch touch in Input.touches) 
         {
-            if (touch.phase == TouchPhase.Moved)  
+            if (touch.phase == TouchPhase.Moved && (touchPositions.Count == 0 || touch.fingerId == dedo))  
                 {
+                    dedo = touch.fingerId;
                     touchPositions.Add(touch.position);
                 }
-            if (touch.phase == TouchPhase.Ended && touchPositions.Count > 0)  
+            if (touch.phase == TouchPhase.Ended && touchPositions.Count > 0 && touch.fingerId == dedo)  
             {
                
                 fp = touchPositions[0];

@@ -8,7 +8,7 @@ public class PlaceHolderLista : MonoBehaviour {
     
     // Use this for initialization
     void Start () {
-        int probabilidad = Random.Range(0, 101);
+        int probabilidad = Random.Range(1, 101);
         if (probabilidad <= probabilidadInstanciar) {
             if (listaPrefabs.Count > 0) {
                 int indice = Random.Range(0, listaPrefabs.Count);
