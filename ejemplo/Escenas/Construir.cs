@@ -82,7 +82,7 @@ namespace Ejemplo
                 if (f.FieldType == typeof(AudioClip)) f.SetValue(c, new AudioClip(f.Name));
                 else if (f.FieldType == typeof(Sprite)) f.SetValue(c, PanelesComunes.imagen(f.Name));
                 else if (f.FieldType == typeof(Texture2D)) f.SetValue(c, new Texture2D(4, 4) { name = f.Name });
-                else if (f.FieldType == typeof(Material)) f.SetValue(c, new Material(Shader.Find("Standard")) { name = f.Name });
+                else if (f.FieldType == typeof(Material)) f.SetValue(c, PanelesComunes.material(f.Name));
             }
         }
 

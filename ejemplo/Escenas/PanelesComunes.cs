@@ -34,12 +34,13 @@ namespace Ejemplo
             foreach (string color in colores)
                 estilos.listaEstilosJugador.Add(new EstructEstiloJugador
                 {
-                    listaMateriales = new List<Material> { new Material(Shader.Find("Standard")) { name = color + "-Traje" },
-                        new Material(Shader.Find("Standard")) { name = color + "-Casco" } },
+                    listaMateriales = new List<Material> { material(color + "-Traje"), material(color + "-Casco") },
                     imagenCara = imagen("Cara" + color)
                 });
             return estilos;
         }
+
+        public static Material material(string nombre) => new Material(Shader.Find("Standard")) { name = nombre };
 
         public static Sprite imagen(string nombre) => Sprite.Create(new Texture2D(4, 4) { name = nombre }, new Rect(0, 0, 4, 4), Vector2.zero);
 
@@ -54,7 +55,7 @@ namespace Ejemplo
             foreach (string parte in new[] { "Traje", "Casco" })
             {
                 GameObject pieza = Construir.objeto(parte, modelo);
-                var material = new Material(Shader.Find("Standard")) { name = "Base-" + parte };
+                var material = PanelesComunes.material("Base-" + parte);
                 pieza.AddComponent<SkinnedMeshRenderer>().materials = new[] { material };
                 color.listaComponentesColor.Add(new EstructColorJugador { componente = pieza, indiceMaterial = 0, material = material });
             }

@@ -22,7 +22,7 @@ namespace Ejemplo
         public static void registrar()
         {
             materialesPlataformas = new List<Material>();
-            for (int i = 1; i <= 4; i++) materialesPlataformas.Add(new Material(Shader.Find("Standard")) { name = "Plataforma-" + i });
+            for (int i = 1; i <= 4; i++) materialesPlataformas.Add(PanelesComunes.material("Plataforma-" + i));
             explosion = Motor.crearPrefab("Explosion", typeof(ParticleSystem));
             obstaculoH = prefabTrigger<ObstaculoH>("ObstaculoH");
             prefabsObjetos = new List<GameObject>

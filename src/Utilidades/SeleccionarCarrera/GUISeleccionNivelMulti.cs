@@ -32,7 +32,6 @@ public class GUISeleccionNivelMulti : MonoBehaviour
     private AdministradorSonidos administradorSonidos;
     public ConjuntoDatosPartida conjuntoPistasCarrera;
     private int indicePista;
-    private int indiceObjetos;
     private int indiceDesafio;
 
     //Parámetros de la Partida
