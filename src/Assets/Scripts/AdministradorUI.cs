@@ -168,7 +168,7 @@ public class AdministradorUI : MonoBehaviour {
             // Panel monedas azules
             GameObject panelMonedasAzules = listaPanelesJugadores[idPanelJugador].transform.Find("PanelIndicadores").transform.Find("PanelMonedasAzules").gameObject;
 
-            if (DatosPartida.instancia.tipoPartida == ETipoPartida.aventura) {
+            if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo) {
                 if (DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.monedasAzules) {
                      panelMonedasAzules.SetActive(true);
                 } else {

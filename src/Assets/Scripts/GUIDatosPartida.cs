@@ -113,7 +113,7 @@ public class GUIDatosPartida : MonoBehaviour {
      
         string texto = string.Empty;
 
-        if (DatosPartida.instancia.tipoPartida == ETipoPartida.normal || DatosPartida.instancia.tipoPartida == ETipoPartida.evento)
+        if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo || DatosPartida.instancia.tipoPartida == ETipoPartida.evento)
         {
             if (DatosPartida.instancia.modoJuego == EModoJuego.carrera)
             {

@@ -333,8 +333,8 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 			EstructNivelProgresivo configuracionNivel = administradorNiveles.obtenerNivelPorCodigo(codigoNivel);
 			btnDesafioScript.setColorIcono(new Color(1, 1, 1));
 			btnDesafioScript.setOutline(true);
-			if (configuracionNivel.modoJuego == EModoJuego.clasico){
-				if (configuracionNivel.tipoObjetivo == ETipoObjetivo.posicion || configuracionNivel.tipoObjetivo == ETipoObjetivo.indefinido){
+			if (configuracionNivel.modoJuego == EModoJuego.carrera){
+				if (configuracionNivel.tipoObjetivo == ETipoObjetivo.posicion || configuracionNivel.tipoObjetivo == ETipoObjetivo.ninguno){
 					btnDesafioScript.setIcono(listaIconosTipoDesafio[0]);
 					btnDesafioScript.setColorIcono(listaColoresTipoDesafio[0]);
 				}else if (configuracionNivel.tipoObjetivo == ETipoObjetivo.monedasDoradas){
@@ -397,8 +397,8 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 
 
 		string msgLblDescripcion = string.Empty;
-		if (configuracionNivel.modoJuego == EModoJuego.clasico){
-			if (configuracionNivel.tipoObjetivo == ETipoObjetivo.posicion || configuracionNivel.tipoObjetivo == ETipoObjetivo.indefinido){
+		if (configuracionNivel.modoJuego == EModoJuego.carrera){
+			if (configuracionNivel.tipoObjetivo == ETipoObjetivo.posicion || configuracionNivel.tipoObjetivo == ETipoObjetivo.ninguno){
 				lblTitulo.text = AdministradorStrings.instancia.estructLenguaje.race;
 				msgLblDescripcion = AdministradorStrings.instancia.estructLenguaje.raceDescription;
 				lblDescripcion.text = msgLblDescripcion;

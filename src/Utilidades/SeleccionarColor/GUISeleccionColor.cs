@@ -112,7 +112,7 @@ public class GUISeleccionColor : MonoBehaviour
     public void btnJugar_Click()
     {
 
-        if (DatosPartida.instancia.tipoPartida == ETipoPartida.competencia || DatosPartida.instancia.tipoPartida == ETipoPartida.evento || DatosPartida.instancia.tipoPartida == ETipoPartida.infinito)
+        if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo || DatosPartida.instancia.tipoPartida == ETipoPartida.evento || DatosPartida.instancia.tipoPartida == ETipoPartida.infinito)
         {
             //Actualizar Datos Usuario
             DatosPartida.instancia.prefabPista = conjuntoPistasCarrera.getPista(DatosPartida.instancia.codigoPista);

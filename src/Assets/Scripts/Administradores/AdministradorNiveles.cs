@@ -52,7 +52,7 @@ public class AdministradorNiveles : MonoBehaviour {
 			if (nivelJson.ContainsKey ("listaCodigosDificultad")) {
 				estructNivel.listaCodigosDificultad = nivelJson ["listaCodigosDificultad"].ToString ();
 			}
-			if (estructNivel.modoJuego == EModoJuego.solo) {
+			if (estructNivel.modoJuego == EModoJuego.carrera) {
 				estructNivel.utilizarJugadoresPC = true;
 			} else {
 				estructNivel.utilizarJugadoresPC = false;

@@ -45,7 +45,7 @@ public class GUIMenuVictoriaDerrota : MonoBehaviour {
 
 	public void btnMenu_Click() {
 
-		if (DatosPartida.instancia.tipoPartida == ETipoPartida.torneo) {
+		if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo) {
 			StartCoroutine ("abrirEscena", Escenas.seleccionNivel);
 		} else {
 			StartCoroutine ("abrirEscena", Escenas.titulo);

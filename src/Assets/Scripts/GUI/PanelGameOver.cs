@@ -79,7 +79,7 @@ public class PanelGameOver : MonoBehaviour
         administradorSonidos = administradorBusquedas.getAdministradorSonidos().GetComponent<AdministradorSonidos>();
         administradorDatos = administradorBusquedas.getAdministradorDatos().GetComponent<AdministradorDatos>();
 
-        if(DatosPartida.instancia.modoJuego == EModoJuego.marathon)
+        if(DatosPartida.instancia.modoJuego == EModoJuego.carrera)
         {
             lblPuntuacion.SetActive(false);
             lblPuntuacionValor.SetActive(false);

@@ -27,7 +27,7 @@ public class PosicionEnCarrera : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {        
-        if (DatosPartida.instancia.modoJuego == EModoJuego.marathon && this.tag == "JugadorH")
+        if (DatosPartida.instancia.modoJuego == EModoJuego.carrera && this.tag == "JugadorH")
         {
             int posicionEnCarrera = posicionesCompetidores.getLugarCompetidor(this.gameObject);
             administradorUI.setPosicionEnCarrera(posicionEnCarrera.ToString(), indiceJugador);

@@ -3,8 +3,7 @@ using UnityEngine;
 public enum EModoJuego
 {
 	carrera,
-	timeAttack,
-	clasico = carrera, solo = carrera, tradicional = carrera, marathon = carrera, RaceCarrera = carrera, cuadros100 = carrera //nombres anteriores de la carrera
+	timeAttack
 }
 
 public enum EColorDialogo
@@ -51,7 +50,6 @@ public enum ETipoObjetivo
 	monedasDoradas,
 	monedasAzules,
 	dueloBlancoNegro,
-	indefinido = ninguno, sinObjetivo = ninguno //nombres anteriores de ninguno
 }
 
 public enum ETipoTriggerTutorial

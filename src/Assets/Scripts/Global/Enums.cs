@@ -61,8 +61,7 @@ public enum ETipoPartida
 	multijugador,
 	practica,
 	tutorial,
-	infinito,
-	nivelProgresivo = progresivo, historia = progresivo, aventura = progresivo, torneo = progresivo, normal = progresivo, exhibicion = progresivo, competencia = progresivo //nombres anteriores del modo progresivo
+	infinito
 }
 
 public enum EEstadoRespuesta

@@ -46,7 +46,7 @@ public class Competidor : MonoBehaviour
             administradorUI.setMonedas(monedas.ToString(), monedas == maxMonedas, numeroJugador);
 
             // Mostrar la UI para las monedas azules si el objetivo es "monedasAzules" y si es exhibición, 28-02-20
-            if (DatosPartida.instancia.tipoPartida == ETipoPartida.exhibicion && DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.monedasAzules)
+            if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo && DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.monedasAzules)
             {
                 administradorUI.setMonedasAzules(monedasAzules.ToString(), monedasAzules == DatosPartida.instancia.objetivo, numeroJugador);
             }

@@ -61,7 +61,7 @@ public class NumeroVuelta : MonoBehaviour {
                 numeroVueltaAnterior = numeroVuelta;
             }
             
-            if (DatosPartida.instancia.modoJuego == EModoJuego.tradicional) {
+            if (DatosPartida.instancia.modoJuego == EModoJuego.carrera) {
                 if (numeroVuelta > totalVueltas) {
                     if (tag == "JugadorH") {
                         numeroVuelta = totalVueltas;
@@ -92,7 +92,7 @@ public class NumeroVuelta : MonoBehaviour {
 
             } else if (DatosPartida.instancia.modoJuego == EModoJuego.timeAttack) {
                 if (tag == "JugadorH") {
-                    if (DatosPartida.instancia.tipoPartida == ETipoPartida.normal)
+                    if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
                         administradorUI.setNumeroVuelta(AdministradorStrings.instancia.estructLenguaje.lap + "s: " + (numeroVuelta - 1).ToString() + "/" + DatosPartida.instancia.objetivo.ToString(), numeroJugador);
                     else
                         administradorUI.setNumeroVuelta(AdministradorStrings.instancia.estructLenguaje.lap + "s: " + (numeroVuelta - 1).ToString(), numeroJugador);

@@ -56,7 +56,7 @@ public class AsignarColorJugadoresPC : MonoBehaviour
 
 
         // Remover los dos ultimos indices de vigas del estilo si son partidas exhibición 16-06-20
-        if (DatosPartida.instancia.tipoPartida == ETipoPartida.exhibicion && DatosPartida.instancia.tipoObjetivo != ETipoObjetivo.dueloBlancoNegro)
+        if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo && DatosPartida.instancia.tipoObjetivo != ETipoObjetivo.dueloBlancoNegro)
         {
             listaIndicesParaMaterialSinRepeticion.RemoveAt(listaIndicesParaMaterialSinRepeticion.Count - 1);
             listaIndicesParaMaterialSinRepeticion.RemoveAt(listaIndicesParaMaterialSinRepeticion.Count - 1);

@@ -15,7 +15,7 @@ public class AsignarDificultadJugadoresPC : MonoBehaviour
         {
             int nivelDificultadProgresivo = 0;
             
-            if (DatosPartida.instancia.tipoPartida == ETipoPartida.exhibicion)
+            if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
                 nivelDificultadProgresivo = DatosPartida.instancia.dificultadNivelProgresivo;
 
             asignarDificultadJugadoresPC(DatosPartida.instancia.dificultad, nivelDificultadProgresivo);

@@ -257,7 +257,7 @@ public class Juego : MonoBehaviour
     {
         bool condicionVictoria = false;
         float puntuacion = 0;
-        if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo || 
+        if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo || 
             DatosPartida.instancia.tipoPartida == ETipoPartida.evento ||
             DatosPartida.instancia.tipoPartida == ETipoPartida.infinito)
         {
@@ -268,7 +268,7 @@ public class Juego : MonoBehaviour
                 ControlTiempoProgresivo tiempoProgresivo = jugador.GetComponentInChildren<ControlTiempoProgresivo>();
                 puntuacion = tiempoProgresivo.obtenerTiempoTranscurrido();
 
-                if(DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.posicion || DatosPartida.instancia.tipoObjetivo == default(ETipoObjetivo))
+                if(DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.posicion || DatosPartida.instancia.tipoObjetivo == ETipoObjetivo.ninguno)
                 {
                     PosicionEnCarrera posicion = jugador.GetComponentInChildren<PosicionEnCarrera>();
                     int posicionActual = posicion.getPosicion();
@@ -329,7 +329,7 @@ public class Juego : MonoBehaviour
                     }
                 }
             }
-            if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo || DatosPartida.instancia.tipoPartida == ETipoPartida.evento)
+            if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo || DatosPartida.instancia.tipoPartida == ETipoPartida.evento)
             {
                 administradorUI.setResultadoNivel(condicionVictoria,1);
             }
@@ -337,7 +337,7 @@ public class Juego : MonoBehaviour
             {
                 administradorSonidos.playSonidoCelebracion();
                 jugador.GetComponentInChildren<MovimientoRuta>().celebrar();
-                if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo)
+                if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
                 {
                     guardarPuntuacionNivelProgresivo(puntuacion);
                 }
@@ -356,7 +356,7 @@ public class Juego : MonoBehaviour
                 administradorSonidos.playSonidoColisionObstaculo();
                 jugador.GetComponentInChildren<MovimientoRuta>().caerGameOver();
             }
-            if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo)
+            if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
             {
                 float mejorPuntuacion = administradorDatos.obtenerPuntuacionNivel(DatosPartida.instancia.codigoNivel);
                 if(mejorPuntuacion > 0)
@@ -434,7 +434,7 @@ public class Juego : MonoBehaviour
 
     private void guardarPuntuacionNivelProgresivo(float puntuacion)
     {
-        if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo && DatosPartida.instancia.codigoNivel != String.Empty)
+        if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo && DatosPartida.instancia.codigoNivel != String.Empty)
         {
             EstructNivelProgresivoGuardado datos = new EstructNivelProgresivoGuardado();
             datos.codigo = DatosPartida.instancia.codigoNivel;
@@ -501,7 +501,7 @@ public class Juego : MonoBehaviour
             enviarPuntuacionEventoAServidor(DatosPartida.instancia.modoJuego, objetivoCompletado, controlTiempoProgresivo.obtenerTiempoTranscurrido());
 
         }
-        else if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo)
+        else if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
         {
             enviarPuntuacionNivelAServidor(DatosPartida.instancia.modoJuego, objetivoCompletado, 
             controlTiempoProgresivo.obtenerTiempoTranscurrido(), DatosPartida.instancia.dificultadNivelProgresivo);
@@ -516,7 +516,7 @@ public class Juego : MonoBehaviour
         {
             enviarPuntuacionEventoAServidor(DatosPartida.instancia.modoJuego, objetivoCompletado, controlPuntuacion.getPuntuacion());
         }
-        else if(DatosPartida.instancia.tipoPartida == ETipoPartida.nivelProgresivo)
+        else if(DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
         {
             
             int dificultad = obtenerDificultadSuperadaEnTimeAttack();

@@ -97,7 +97,7 @@ public class GUIPausa : MonoBehaviour {
         administradorSonidos.playSonidoGUIBtn();
         guardarTotalesEnAlmacenamientoLocal();
 
-        if (DatosPartida.instancia.tipoPartida == ETipoPartida.historia)
+        if (DatosPartida.instancia.tipoPartida == ETipoPartida.progresivo)
             StartCoroutine("abrirEscena", Escenas.seleccionNivel);
         else
             StartCoroutine("abrirEscena", Escenas.titulo);

@@ -128,9 +128,9 @@ public class GUISeleccionEvento : MonoBehaviour
 
     private void asignarIconoTipoObjetivo(EstructEvento evento, int indicePanel)
     {
-        if (evento.modoJuego == EModoJuego.cuadros100)
+        if (evento.modoJuego == EModoJuego.carrera)
         {
-            if (evento.tipoObjetivo == ETipoObjetivo.posicion || evento.tipoObjetivo == ETipoObjetivo.sinObjetivo)
+            if (evento.tipoObjetivo == ETipoObjetivo.posicion || evento.tipoObjetivo == ETipoObjetivo.ninguno)
             {
                 arrPanelEventoPatrocinado[indicePanel].setIcono(iconosDesafio.listaIconosTipoDesafio[0]);
                 arrPanelEventoPatrocinado[indicePanel].setColorIcono(iconosDesafio.listaColoresTipoDesafio[0]);

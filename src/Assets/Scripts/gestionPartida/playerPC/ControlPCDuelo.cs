@@ -24,7 +24,7 @@ public class ControlPCDuelo : MonoBehaviour
         goContenedorObstaculos = administradorBusquedas.getContenedorObstaculos();
         competidor = GetComponentInChildren<Competidor>();
         listaObjetosInstanciados = new List<GameObject>();
-        if(DatosPartida.instancia.modoJuego==EModoJuego.RaceCarrera && DatosPartida.instancia.tipoObjetivo==ETipoObjetivo.dueloBlancoNegro)
+        if(DatosPartida.instancia.modoJuego==EModoJuego.carrera && DatosPartida.instancia.tipoObjetivo==ETipoObjetivo.dueloBlancoNegro)
         {
             int indice = int.Parse(gameObject.name.Split('-')[1]);
 
