@@ -322,7 +322,7 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 				if (progresion.getListaProgresionPistas()[indicePista].listaNiveles[i].dificultadSuperada == -1){
 					btnDesafioScript.mostrarNuevo(true);
 
-					valorScrollbarDesafio = 1.0f - ((float)i / (float)(progresion.getListaProgresionPistas()[indicePista].listaNiveles.Count*1.0f));
+					valorScrollbarDesafio = 1.0f - ((float)i / progresion.getListaProgresionPistas()[indicePista].listaNiveles.Count);
 					scrollbarDesafio.value = valorScrollbarDesafio;
 				}else{
 					btnDesafioScript.mostrarNuevo(false);

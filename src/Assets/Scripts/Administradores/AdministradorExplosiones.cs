@@ -16,27 +16,27 @@ public class AdministradorExplosiones : MonoBehaviour {
 	}
 	//se crea la explosiòn en la posición del bloque que se destruyo y se la destruye después de instanciarla
 	public void crearExplosionFuerteBloqueLiviano(Vector3 posicion){
-		GameObject nuevaExplosion = (GameObject)Instantiate (prefabExplosionFuerteBloqueLiviano,posicion,transform.rotation);
+		GameObject nuevaExplosion = Instantiate (prefabExplosionFuerteBloqueLiviano,posicion,transform.rotation);
 		Destroy (nuevaExplosion, tiempoDestruccionExplosion);
 	}
 	//se crea la explosiòn en la posición del bloque que se destruyo y se la destruye después de instanciarla
 	public void crearExplosionSuaveBloqueLiviano(Vector3 posicion){
-		GameObject nuevaExplosion = (GameObject)Instantiate (prefabExplosionSuaveBloqueLiviano,posicion,transform.rotation);
+		GameObject nuevaExplosion = Instantiate (prefabExplosionSuaveBloqueLiviano,posicion,transform.rotation);
 		Destroy (nuevaExplosion, tiempoDestruccionExplosion);
 	}
 	//se crea la explosiòn en la posición del bloque que se destruyo y se la destruye después de instanciarla
 	public void crearExplosionFuerteRoca(Vector3 posicion){
-		GameObject nuevaExplosion = (GameObject)Instantiate (prefabExplosionFuerteRoca,posicion,transform.rotation);
+		GameObject nuevaExplosion = Instantiate (prefabExplosionFuerteRoca,posicion,transform.rotation);
 		Destroy (nuevaExplosion, tiempoDestruccionExplosion);
 	}
 	//se crea la explosiòn en la posición del bloque que se destruyo y se la destruye después de instanciarla
 	public void crearExplosionSuaveRoca(Vector3 posicion){
-		GameObject nuevaExplosion = (GameObject)Instantiate (prefabExplosionSuaveRoca,posicion,transform.rotation);
+		GameObject nuevaExplosion = Instantiate (prefabExplosionSuaveRoca,posicion,transform.rotation);
 		Destroy (nuevaExplosion, tiempoDestruccionExplosion);
 	}
 	//se crea la explosiòn en la posición del item que se recogio y se la destruye después de instanciarla
 	public void crearExplosionItem(Vector3 posicion){
-		GameObject nuevaExplosion = (GameObject)Instantiate (prefabExplosionItem,posicion,transform.rotation);
+		GameObject nuevaExplosion = Instantiate (prefabExplosionItem,posicion,transform.rotation);
 		Destroy (nuevaExplosion, tiempoDestruccionExplosion);
 	}
 }

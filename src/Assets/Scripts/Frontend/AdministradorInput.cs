@@ -88,7 +88,7 @@ public class AdministradorInput : MonoBehaviour
         listaGuiAcciones=new List<GUIAcciones>();
         for(int i=0; i<listaPanelesJugadores.Count; i++)
         {
-            GUIAcciones tempGUIAcciones = (GUIAcciones)listaPanelesJugadores[i].GetComponentInChildren<GUIAcciones>();
+            GUIAcciones tempGUIAcciones = listaPanelesJugadores[i].GetComponentInChildren<GUIAcciones>();
             listaGuiAcciones.Add(tempGUIAcciones);
         }
     }

@@ -308,7 +308,7 @@ public class PanelGameOver : MonoBehaviour
 
         for (int i = 0; i < listaPuntuaciones.Count; i++)
         {
-            GameObject panelPuntuacion = (GameObject)GameObject.Instantiate(prefabPanelPuntuacion, this.transform.position, this.transform.rotation);
+            GameObject panelPuntuacion = GameObject.Instantiate(prefabPanelPuntuacion, this.transform.position, this.transform.rotation);
             panelPuntuacion.name = "panelPuntuacion-" + i.ToString("000");
             panelPuntuacion.transform.SetParent(contenedorPuntuaciones.transform);
 

@@ -26,9 +26,9 @@ public class Competidor : MonoBehaviour
 
         dialogo = administradorBusquedas.getPanelDialogo().GetComponent<Dialogo>();
         
-        movimientoIzqDer = GetComponentInParent<MovimientoIzqDer>() as MovimientoIzqDer;
-        movimientoGirar = GetComponentInParent<MovimientoGirar>() as MovimientoGirar;
-        movimientoRuta = GetComponentInParent<MovimientoRuta>() as MovimientoRuta;
+        movimientoIzqDer = GetComponentInParent<MovimientoIzqDer>();
+        movimientoGirar = GetComponentInParent<MovimientoGirar>();
+        movimientoRuta = GetComponentInParent<MovimientoRuta>();
         
         // Si el competidor es humano, debe tener un número de jugador
         if (movimientoRuta.humano)

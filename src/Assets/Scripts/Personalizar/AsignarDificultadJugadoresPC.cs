@@ -33,7 +33,7 @@ public class AsignarDificultadJugadoresPC : MonoBehaviour
         GameObject jugadoresPC = administradorBusquedas.getJugadoresPC();
         for (int x= 0; x< jugadoresPC.transform.childCount; x++)
         {
-            ControlPC controlPC = jugadoresPC.transform.GetChild(x).gameObject.GetComponent<ControlPC>() as ControlPC;
+            ControlPC controlPC = jugadoresPC.transform.GetChild(x).gameObject.GetComponent<ControlPC>();
 
             // Para las exhibiciones, la dificultad se define en el 
             // nivelDificultad definido por el usuario y el nivel de 
