@@ -637,7 +637,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 
 				AdministradorUI administradorUI = administradorBusquedas.getAdministradorUI().GetComponent<AdministradorUI>();
 
-				if(tipoPartida == 1){
+				if(tipoPartida == (int)EModoJuego.timeAttack){
 					administradorUI.setListaPuntuaciones (listaPuntuaciones, idPais);
 				}else{
 					administradorUI.setListaTiempos (listaPuntuaciones, idPais);
@@ -810,7 +810,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 
 					AdministradorUI administradorUI = administradorBusquedas.getAdministradorUI ().GetComponent<AdministradorUI> ();
 
-					if (tipoPartida == 1) {
+					if (tipoPartida == (int)EModoJuego.timeAttack) {
 						administradorUI.setListaPuntuaciones (listaPuntuaciones, idPais);
 					} else {
 						administradorUI.setListaTiempos (listaPuntuaciones, idPais);
@@ -971,7 +971,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 
 				AdministradorUI administradorUI = administradorBusquedas.getAdministradorUI().GetComponent<AdministradorUI>();
 
-				if(tipoPartida == 1){
+				if(tipoPartida == (int)EModoJuego.timeAttack){
 					administradorUI.setListaPuntuaciones (listaPuntuaciones, idPais);
 				}else{
 					administradorUI.setListaTiempos (listaPuntuaciones, idPais);

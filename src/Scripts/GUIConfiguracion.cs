@@ -158,11 +158,11 @@ public class GUIConfiguracion : MonoBehaviour
     {
         txtUsuario.text=estructDatosApp.nombre;
 
-        if(estructDatosApp.idLenguaje==0)//ingles
+        if(estructDatosApp.idLenguaje==(int)ELenguaje.ingles)
         {
             toggleIngles.isOn=true;
         }
-        else if(estructDatosApp.idLenguaje==1)//espanol
+        else if(estructDatosApp.idLenguaje==(int)ELenguaje.espanol)
         {
             toggleEspanol.isOn=true;
         }
@@ -176,7 +176,7 @@ public class GUIConfiguracion : MonoBehaviour
             {
                 AdministradorStrings.instancia.setLenguaje(ELenguaje.ingles);
                 asignarStringsMultilenguaje();
-                estructDatosApp.idLenguaje=0;
+                estructDatosApp.idLenguaje=(int)ELenguaje.ingles;
             }
         }
         else if(toggleEspanol.isOn)
@@ -185,7 +185,7 @@ public class GUIConfiguracion : MonoBehaviour
             {
                 AdministradorStrings.instancia.setLenguaje(ELenguaje.espanol);
                 asignarStringsMultilenguaje();
-                estructDatosApp.idLenguaje=1;
+                estructDatosApp.idLenguaje=(int)ELenguaje.espanol;
             }
         }
     }

@@ -152,9 +152,9 @@ public class GUIEventosPrivados : MonoBehaviour {
 
 	private void asignarIconoTipoObjetivo(EstructEvento evento, int indicePanel) {
 
-		if ( (int) evento.modoJuego == 0 ) {
+		if (evento.modoJuego == EModoJuego.carrera) {
 
-			if (evento.tipoObjetivo == ETipoObjetivo.posicion || (int) evento.tipoObjetivo == 0) {
+			if (evento.tipoObjetivo == ETipoObjetivo.posicion || evento.tipoObjetivo == ETipoObjetivo.ninguno) {
 				arrPanelEventoPatrocinado [indicePanel].setIcono (iconosDesafio.listaIconosTipoDesafio [0]);
 				arrPanelEventoPatrocinado [indicePanel].setColorIcono (iconosDesafio.listaColoresTipoDesafio [0]);
 			} else if (evento.tipoObjetivo == ETipoObjetivo.monedasDoradas) {

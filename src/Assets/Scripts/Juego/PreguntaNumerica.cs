@@ -68,7 +68,7 @@ public class PreguntaNumerica : MonoBehaviour
 		listaOperandos = new List<int>();
 		listaOperandosAnterior = new List<int> ();
 		listaRespuestas = new List<int> ();
-		for (int i = 0; i < 4; i++) 
+		for (int i = 0; i < AdministradorUI.totalOpciones; i++) 
 		{
 			listaRespuestas.Add (0);
 		}
@@ -139,9 +139,9 @@ public class PreguntaNumerica : MonoBehaviour
 			//se genera la respuesta correcta
 			int respuestaCorrecta = generarRespuestaCorrecta(tipoPregunta);
 			int respuestaIncorrecta = 0;
-			indiceRespuestaCorrecta = Random.Range (0, 4);
+			indiceRespuestaCorrecta = Random.Range (0, AdministradorUI.totalOpciones);
 			//se asignan las opciones de respuesta
-			for (int i = 0; i < 4; i++) 
+			for (int i = 0; i < AdministradorUI.totalOpciones; i++) 
 			{
 				if (i == indiceRespuestaCorrecta) {
 					listaRespuestas[i] = respuestaCorrecta;
