@@ -127,8 +127,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 		estructEventosPublicos.listaEventosPatrocinados = new List<EstructEvento> ();
 
 		if (datos != string.Empty) {
-			List<object> lista = new List<object> ();
-			lista = MiniJSON.Json.Deserialize (datos) as List<object>;
+			List<object> lista = MiniJSON.Json.Deserialize (datos) as List<object>;
 
 			for (int i = 0; i < lista.Count; i++) {	
 				Dictionary<string, object> data = lista [i] as Dictionary<string, object>;
@@ -242,8 +241,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 		estructEventosPrivados.listaEventosPatrocinados = new List<EstructEvento> ();
 
 		if (datos != string.Empty) {
-			List<object> lista = new List<object> ();
-			lista = MiniJSON.Json.Deserialize (datos) as List<object>;
+			List<object> lista = MiniJSON.Json.Deserialize (datos) as List<object>;
 
 			for (int i = 0; i < lista.Count; i++) {	
 				Dictionary<string, object> data = lista [i] as Dictionary<string, object>;
@@ -362,8 +360,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 	}
 
 	Dictionary<string, object> deserializarRespuestaDeServidorCrearInstalacion(string datos){
-		Dictionary<string, object> respuesta = new Dictionary<string, object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
+		Dictionary<string, object> respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
 
 		return respuesta;
 	}
@@ -649,15 +646,13 @@ public class AdministradorDatosOnline : MonoBehaviour
 	}
 
 	Dictionary<string, object> deserializarRespuestaDeServidorObtenerPuntuaciones(string datos){
-		Dictionary<string, object> respuesta = new Dictionary<string, object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
+		Dictionary<string, object> respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
 
 		return respuesta;
 	}
 
 	List<object> deserializarRespuestaDeServidorObtenerPuntuaciones2(string datos){
-		List<object> respuesta = new List<object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
+		List<object> respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
 
 		return respuesta;
 	}
@@ -823,8 +818,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 	}
 
 	List<object> deserializarRespuestaDeServidorObtenerPuntuacionesNivel(string datos){
-		List<object> respuesta = new List<object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
+		List<object> respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
 
 		return respuesta;
 	}
@@ -983,8 +977,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 	}
 
 	List<object> deserializarRespuestaDeServidorObtenerPuntuacionesModoInfinito(string datos){
-		List<object> respuesta = new List<object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
+		List<object> respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
 
 		return respuesta;
 	}
@@ -1086,8 +1079,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 	}
 
 	Dictionary<string, object> deserializarRespuestaDeServidorObtenerConfiguracionAnuncios(string datos){
-		Dictionary<string, object> respuesta = new Dictionary<string, object> ();
-		respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
+		Dictionary<string, object> respuesta = MiniJSON.Json.Deserialize (datos) as Dictionary<string, object>;		
 
 		return respuesta;
 	}

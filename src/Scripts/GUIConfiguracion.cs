@@ -92,8 +92,7 @@ public class GUIConfiguracion : MonoBehaviour
 
     void llenarControlesPaises()
     {
-        string fullText = string.Empty;
-        fullText = textoPaises.text;
+        string fullText = textoPaises.text;
 
         arrPaises=fullText.Split(new string[]{System.Environment.NewLine}, System.StringSplitOptions.RemoveEmptyEntries);
 

@@ -26,8 +26,7 @@ public class RevisionLenguajeOfensivo : MonoBehaviour
 
     public string revisarLenguaje(string nombre, int maxLongitud=-1)
     {
-        string fullText = string.Empty;
-        fullText = textoTerminosBloquear.text;
+        string fullText = textoTerminosBloquear.text;
 
         string[] arrPalabrasBloqueadas=fullText.Split('\n');
 

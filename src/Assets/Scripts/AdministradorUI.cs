@@ -229,8 +229,7 @@ public class AdministradorUI : MonoBehaviour {
         int segundos = ((int)(totalMilisegundos % 60000)) / 1000;
         int centesimasDeSegundo = ((int)(totalMilisegundos % 1000)) / 10;
 
-        string resultado = string.Empty;
-        resultado = minutos.ToString("00") + "'" + segundos.ToString("00") + "''" + centesimasDeSegundo.ToString("00");
+        string resultado = minutos.ToString("00") + "'" + segundos.ToString("00") + "''" + centesimasDeSegundo.ToString("00");
         return resultado;
     }
 

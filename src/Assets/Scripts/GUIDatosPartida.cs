@@ -243,23 +243,22 @@ public class GUIDatosPartida : MonoBehaviour {
     {
         // Obtenemos el tipo general de la pantalla.
         TipoPantalla tipoPantalla = GUIAdaptadorResolucion.getTipoPantalla();
-        Text lblDescripcionModoJuego = this.lblDescripcion;
 
         if (tipoPantalla == TipoPantalla.XL)
         {
-            lblDescripcionModoJuego.fontSize = 50;
+            this.lblDescripcion.fontSize = 50;
         }
         else if (tipoPantalla == TipoPantalla.L)
         {
-            lblDescripcionModoJuego.fontSize = 40;
+            this.lblDescripcion.fontSize = 40;
         }
         else if (tipoPantalla == TipoPantalla.M)
         {
-            lblDescripcionModoJuego.fontSize = 30;
+            this.lblDescripcion.fontSize = 30;
         }
         else if (tipoPantalla == TipoPantalla.S)
         {
-            lblDescripcionModoJuego.fontSize = 20;
+            this.lblDescripcion.fontSize = 20;
         }
     }
     #endregion privados

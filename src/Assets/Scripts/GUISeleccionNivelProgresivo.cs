@@ -460,12 +460,11 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 	}
 
 	public void ajustarLblDescripcion(){
-		Text lblDescripcionTmp = lblDescripcion;
 		switch(GUIAdaptadorResolucion.getTipoPantalla()){
-		case TipoPantalla.XL: lblDescripcionTmp.fontSize = 48; break;
-		case TipoPantalla.L: lblDescripcionTmp.fontSize = 38; break;
-		case TipoPantalla.M: lblDescripcionTmp.fontSize = 25; break;
-		case TipoPantalla.S: lblDescripcionTmp.fontSize = 18; break;
+		case TipoPantalla.XL: lblDescripcion.fontSize = 48; break;
+		case TipoPantalla.L: lblDescripcion.fontSize = 38; break;
+		case TipoPantalla.M: lblDescripcion.fontSize = 25; break;
+		case TipoPantalla.S: lblDescripcion.fontSize = 18; break;
 		default:break;
 		}
 	}

@@ -91,7 +91,6 @@ public class GUITienda : MonoBehaviour
 	/// </summary>
 	public void ajustarTexto()
 	{
-		LayoutElement lEle = this.gameObject.GetComponent<LayoutElement>();
 		print ("bany");
 		TipoPantalla tipoPantalla = GUIAdaptadorResolucion.getTipoPantalla(1);
 

@@ -61,8 +61,7 @@ public class AdministradorNiveles : MonoBehaviour {
 		}
 	}
 	private List<object> deserializarDatosNiveles(string datos){
-		List<object> listaNiveles = new List<object> ();
-		listaNiveles = MiniJSON.Json.Deserialize (datos) as List<object>;
+		List<object> listaNiveles = MiniJSON.Json.Deserialize (datos) as List<object>;
 		return listaNiveles;
 	}
 	private void cargarDatosGuardados(){

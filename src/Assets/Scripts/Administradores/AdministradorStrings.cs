@@ -53,8 +53,7 @@ public class AdministradorStrings : MonoBehaviour {
 	}	
 	public void deserealizar(){
 		//parsear el archivo JSON
-		string datosJson = string.Empty;
-		datosJson = textoIngles.text;
+		string datosJson = textoIngles.text;
 		estructIngles = JsonUtility.FromJson<EstructLenguaje>(datosJson);
 		datosJson = textoEspanol.text;
 		estructEspanol = JsonUtility.FromJson<EstructLenguaje>(datosJson);

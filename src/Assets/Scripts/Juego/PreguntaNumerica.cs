@@ -161,8 +161,7 @@ public class PreguntaNumerica : MonoBehaviour
 	/// <param name="tipoPregunta">Tipo pregunta.</param>
 	private int generarRespuestaCorrecta(ETipoPregunta tipoPregunta)
 	{
-		decimal respuestaCorrecta = new decimal();
-		respuestaCorrecta = InfixExpressionCalculator.EvaluateInfix (operacion);
+		decimal respuestaCorrecta = InfixExpressionCalculator.EvaluateInfix (operacion);
 		return System.Convert.ToInt32 (respuestaCorrecta);
 	}
 

@@ -29,8 +29,6 @@ public class CaidaAlVacio : MonoBehaviour {
                 camara.siguienteObjeto = false;
                 competidor.detener();
                 competidor.GetComponentInParent<NumeroVuelta>().finalizarParticipacion();
-
-                ControlTiempoRegresivo tiempo = competidor.getMovimientoRuta().gameObject.GetComponent<ControlTiempoRegresivo>();
             }            
 
             GameObject go = competidor.GetComponentInParent<MovimientoRuta>().gameObject;
