@@ -600,7 +600,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 				AES256 aes = new AES256 ();
 				string datos = aes.Decrypt(www.text);
 
-				List<object> lista = deserializarRespuestaDeServidorObtenerPuntuaciones2(datos);
+				List<object> lista = deserializarRespuestaDeServidorObtenerPuntuacionesEvento(datos);
 
 				List<EstructPuntuacion> listaPuntuaciones = new List<EstructPuntuacion> ();
 
@@ -651,7 +651,7 @@ public class AdministradorDatosOnline : MonoBehaviour
 		return respuesta;
 	}
 
-	List<object> deserializarRespuestaDeServidorObtenerPuntuaciones2(string datos){
+	List<object> deserializarRespuestaDeServidorObtenerPuntuacionesEvento(string datos){
 		List<object> respuesta = MiniJSON.Json.Deserialize (datos) as List<object>;		
 
 		return respuesta;

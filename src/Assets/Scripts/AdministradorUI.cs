@@ -74,8 +74,8 @@ public class AdministradorUI : MonoBehaviour {
             listaPanelesGameOver = new List<GameObject>();
             for (int i = 0; i < configuracionPartida.cantidadJugadoresH; i++) {
                 if (panelesGameOver.transform.Find("PanelGameOver-" + (i + 1).ToString("00")) != null) {
-                    GameObject panelJugador = panelesGameOver.transform.Find("PanelGameOver-" + (i + 1).ToString("00")).gameObject;
-                    listaPanelesGameOver.Add(panelJugador);
+                    GameObject panelGameOver = panelesGameOver.transform.Find("PanelGameOver-" + (i + 1).ToString("00")).gameObject;
+                    listaPanelesGameOver.Add(panelGameOver);
                 } else {
                     // No encontró el panel
                     break;
@@ -181,29 +181,29 @@ public class AdministradorUI : MonoBehaviour {
     }
 
     public void cambiarAControl1Mano() {
-        RectTransform rtControl1 = golayoutPanelPregunta1Mano.GetComponent<RectTransform>();
+        RectTransform rtLayoutPregunta = golayoutPanelPregunta1Mano.GetComponent<RectTransform>();
         RectTransform rtPanelPregunta = panelPreguntaJugador1.GetComponent<RectTransform>();
-        rtPanelPregunta.anchorMin = rtControl1.anchorMin;
-        rtPanelPregunta.anchorMax = rtControl1.anchorMax;
+        rtPanelPregunta.anchorMin = rtLayoutPregunta.anchorMin;
+        rtPanelPregunta.anchorMax = rtLayoutPregunta.anchorMax;
 
-        RectTransform rtControl2 = golayoutPanelAcciones1Mano.GetComponent<RectTransform>();
+        RectTransform rtLayoutAcciones = golayoutPanelAcciones1Mano.GetComponent<RectTransform>();
         RectTransform rtPanelAcciones = panelAccionesJugador1.GetComponent<RectTransform>();
-        rtPanelAcciones.anchorMin = rtControl2.anchorMin;
-        rtPanelAcciones.anchorMax = rtControl2.anchorMax;
+        rtPanelAcciones.anchorMin = rtLayoutAcciones.anchorMin;
+        rtPanelAcciones.anchorMax = rtLayoutAcciones.anchorMax;
 
         tipoControl = 0;
     }
 
     public void cambiarAControl2Manos() {
-        RectTransform rtControl1 = golayoutPanelPregunta2Manos.GetComponent<RectTransform>();
+        RectTransform rtLayoutPregunta = golayoutPanelPregunta2Manos.GetComponent<RectTransform>();
         RectTransform rtPanelPregunta = panelPreguntaJugador1.GetComponent<RectTransform>();
-        rtPanelPregunta.anchorMin = rtControl1.anchorMin;
-        rtPanelPregunta.anchorMax = rtControl1.anchorMax;
+        rtPanelPregunta.anchorMin = rtLayoutPregunta.anchorMin;
+        rtPanelPregunta.anchorMax = rtLayoutPregunta.anchorMax;
 
-        RectTransform rtControl2 = golayoutPanelAcciones2Manos.GetComponent<RectTransform>();
+        RectTransform rtLayoutAcciones = golayoutPanelAcciones2Manos.GetComponent<RectTransform>();
         RectTransform rtPanelAcciones = panelAccionesJugador1.GetComponent<RectTransform>();
-        rtPanelAcciones.anchorMin = rtControl2.anchorMin;
-        rtPanelAcciones.anchorMax = rtControl2.anchorMax;
+        rtPanelAcciones.anchorMin = rtLayoutAcciones.anchorMin;
+        rtPanelAcciones.anchorMax = rtLayoutAcciones.anchorMax;
 
         tipoControl = 1;
     }

@@ -74,7 +74,7 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 	public ConjuntoDatosPartida conjuntoPistasCarrera;
 
 	private int indicePista;
-	private int indiceObjetos;
+	private int indiceDesafio;
 
 	private int nivelesRequeridosParaDesbloquerCamino = 1;
 
@@ -89,7 +89,7 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 
 
 		indicePista = DatosPartida.instancia.indicePista;
-		indiceObjetos = DatosPartida.instancia.indiceDesafio;
+		indiceDesafio = DatosPartida.instancia.indiceDesafio;
 
 		sliderDificultad.value = DatosPartida.instancia.dificultadNivelProgresivo;
 		sliderDificultad_ValueChanged();
@@ -107,14 +107,14 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 			arrBtnsDesafio[indiceDesafio] = btnDesafio;
 		}
 		seleccionarBotonNeuroHabilidad(arrBtnsPista, indicePista);
-		seleccionarBoton(arrBtnsDesafio, indiceObjetos);
+		seleccionarBoton(arrBtnsDesafio, indiceDesafio);
 
 		panelColorOperacion.GetComponent<Image>().color = listaColoresPanelOperacion[indicePista];
 		imgBrilloPanelOperacion.GetComponent<Image>().color = listaColoresBrilloPanelOperacion[indicePista];
 
 		administradorNiveles.inicializar();
 		actualizarBotonesDesafio(indicePista);
-		actualizarConfiguracionDesafio(indicePista, indiceObjetos);
+		actualizarConfiguracionDesafio(indicePista, indiceDesafio);
 		habilitarCaminos();
 
 		lblCamino.text = AdministradorStrings.instancia.estructLenguaje.path;
@@ -197,10 +197,10 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 
 	public void btnJugar(){
 		DatosPartida.instancia.indicePista =indicePista;
-		DatosPartida.instancia.indiceDesafio = indiceObjetos;
+		DatosPartida.instancia.indiceDesafio = indiceDesafio;
 		DatosPartida.instancia.dificultadNivelProgresivo = (int)sliderDificultad.value;
 
-		administradorNiveles.actualizarDatosPartida(indicePista, indiceObjetos);
+		administradorNiveles.actualizarDatosPartida(indicePista, indiceDesafio);
 
 		StartCoroutine("abrirEscena", Escenas.seleccionPersonaje);
 	}
@@ -209,11 +209,11 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 		GameObject btnSeleccionado = EventSystem.current.currentSelectedGameObject;
 		indicePista = System.Convert.ToInt32(btnSeleccionado.name.Split('-')[1]);
 		seleccionarBotonNeuroHabilidad(arrBtnsPista, indicePista);
-		indiceObjetos = 0;
+		indiceDesafio = 0;
 		seleccionarBoton(arrBtnsDesafio, 0);
 
 		actualizarBotonesDesafio(indicePista);
-		actualizarConfiguracionDesafio(indicePista, indiceObjetos);
+		actualizarConfiguracionDesafio(indicePista, indiceDesafio);
 
 		panelColorOperacion.GetComponent<Image>().color = listaColoresPanelOperacion[indicePista];
 		imgBrilloPanelOperacion.GetComponent<Image>().color = listaColoresBrilloPanelOperacion[indicePista];
@@ -224,10 +224,10 @@ public class GUISeleccionNivelProgresivo : MonoBehaviour {
 
 	public void btnSeleccionDesafio(){
 		GameObject btnSeleccionado = EventSystem.current.currentSelectedGameObject;
-		indiceObjetos = System.Convert.ToInt32(btnSeleccionado.name.Split('-')[1]);
-		seleccionarBoton(arrBtnsDesafio, indiceObjetos);
+		indiceDesafio = System.Convert.ToInt32(btnSeleccionado.name.Split('-')[1]);
+		seleccionarBoton(arrBtnsDesafio, indiceDesafio);
 
-		actualizarConfiguracionDesafio(indicePista, indiceObjetos);
+		actualizarConfiguracionDesafio(indicePista, indiceDesafio);
 		administradorSonidos.playSonidoGUIBtn2();
 	}
 

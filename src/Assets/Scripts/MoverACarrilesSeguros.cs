@@ -106,9 +106,9 @@ public class MoverACarrilesSeguros : MonoBehaviour
 
                 if (!listaCarrilesSeguros.Contains(indiceActual))
                 {
-                    int aleatorio2 = Random.Range(0, listaCarrilesSeguros.Count);
+                    int indiceAleatorio = Random.Range(0, listaCarrilesSeguros.Count);
 
-                    competidor.getMovimientoIzqDer().moverACarril(listaCarrilesSeguros[aleatorio2]);
+                    competidor.getMovimientoIzqDer().moverACarril(listaCarrilesSeguros[indiceAleatorio]);
                 }                    
             }
         }

@@ -101,12 +101,12 @@ public class GUISeleccionNivelMulti : MonoBehaviour
     {
         DatosPartida.instancia.indicePista = indicePista;
         DatosPartida.instancia.indiceDesafio = indiceDesafio;
-        string temp2 = codigoPista;
+        string codigoPistaBase = codigoPista;
         if (codigoPista[0] == 'S')
         {
-            temp2 = codigoPista.Remove(0, 1);
+            codigoPistaBase = codigoPista.Remove(0, 1);
         }
-        codigoObjetos = temp2 + "-Obj-" + sliderVariante.value.ToString("000");
+        codigoObjetos = codigoPistaBase + "-Obj-" + sliderVariante.value.ToString("000");
 
         guiDatosPartidaMultiplayer.actualizarDatosPartida(codigoPista, codigoObjetos, modoJuego, tipoObjetivo);
         StartCoroutine("abrirEscena", Escenas.juego);
@@ -246,8 +246,8 @@ public class GUISeleccionNivelMulti : MonoBehaviour
 
     public int getIndice(string nombre)
     {
-        string temp = nombre.Split('-')[1];
-        int indice = System.Convert.ToInt32(temp);
+        string cadena = nombre.Split('-')[1];
+        int indice = System.Convert.ToInt32(cadena);
         return indice;
     }
 }

@@ -32,9 +32,9 @@ public class GUISeleccionColor : MonoBehaviour
         administradorDatos = administradorBusquedas.getAdministradorDatos().GetComponent<AdministradorDatos>();
         administradorDatosOnline = administradorBusquedas.getAdministradorDatosOnline().GetComponent<AdministradorDatosOnline>();
         //Persistencia: Datos del usuario
-        EstructDatosApp e = administradorDatos.getDatos();
-        blancoHabilitado = e.colorBlancoHabilitado;
-        negroHabilitado = e.colorNegroHabilitado;
+        EstructDatosApp datos = administradorDatos.getDatos();
+        blancoHabilitado = datos.colorBlancoHabilitado;
+        negroHabilitado = datos.colorNegroHabilitado;
 
         //Estilos Jugador
         estilosJugadores = administradorBusquedas.getEstilosJugadores().GetComponent<EstilosJugadores>();
@@ -118,12 +118,12 @@ public class GUISeleccionColor : MonoBehaviour
             DatosPartida.instancia.prefabPista = conjuntoPistasCarrera.getPista(DatosPartida.instancia.codigoPista);
             DatosPartida.instancia.prefabObjetos = conjuntoPistasCarrera.getObjetos(DatosPartida.instancia.codigoObjetos);
 
-            EstructDatosApp e = administradorDatos.getDatos();
-            if (e.colorPreferido != indiceMaterial)
+            EstructDatosApp datos = administradorDatos.getDatos();
+            if (datos.colorPreferido != indiceMaterial)
             {
-                e.colorPreferido = indiceMaterial;
-                administradorDatos.setDatos(e);
-                administradorDatosOnline.actualizarInstalacionConfiguracion(e);
+                datos.colorPreferido = indiceMaterial;
+                administradorDatos.setDatos(datos);
+                administradorDatosOnline.actualizarInstalacionConfiguracion(datos);
             }
 
         }

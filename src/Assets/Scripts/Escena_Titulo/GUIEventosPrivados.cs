@@ -183,25 +183,25 @@ public class GUIEventosPrivados : MonoBehaviour {
 			if (eventos != null) {
 				if (eventos.listaEventosPatrocinados != null && eventos.listaEventosPatrocinados.Count > 0) {
 
-					bool read = true;
-					bool r = true;
+					bool imagenAsignada = true;
+					bool todasAsignadas = true;
 					for (int i = 0; i < eventos.listaEventosPatrocinados.Count; i++) {
 						if (i < arrPanelEventoPatrocinado.Length) {
 							EstructEvento eevento = eventos.listaEventosPatrocinados [i];
 							int indiceCodigoImagenBanner = ConjuntoImagenesCargadas.instancia.obtenerIndiceCodigo (eevento.codigo);
 							if (indiceCodigoImagenBanner >= 0) {
 								if (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner != null) {
-									read = arrPanelEventoPatrocinado [i].asignarImagen (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner);
+									imagenAsignada = arrPanelEventoPatrocinado [i].asignarImagen (ConjuntoImagenesCargadas.instancia.listaImagenesCargadas [indiceCodigoImagenBanner].texturaBanner);
 									arrPanelEventoPatrocinado [i].evaluarTiempo (eevento.tiempoActual);
-									print (read);
-									r = r & read;
+									print (imagenAsignada);
+									todasAsignadas = todasAsignadas & imagenAsignada;
 								}
 							} else {
-								r = false;
+								todasAsignadas = false;
 							}
 						}
 					}
-					imagenesAsignadas = r;
+					imagenesAsignadas = todasAsignadas;
 				}
 			}
 		}

@@ -251,19 +251,19 @@ public class GUIInscripcionEvento : MonoBehaviour {
 
 	public bool verificarSiEstaEnListaDeEventosInscritos(string idEvento, string eventosInscrito) {
 
-		bool r = false;
+		bool inscrito = false;
 
 		string[] codigos = eventosInscrito.Split (',');
 
 		for (int i = 0; i < codigos.Length; i++) {
 			if (idEvento == codigos [i]) {
-				r = true;
+				inscrito = true;
 				break;
 			}
 
 		}
 
-		return r;
+		return inscrito;
 	}
 
 	//Abrir nivel

@@ -52,9 +52,9 @@ public class NumeroVuelta : MonoBehaviour {
 
                 if (numeroVuelta != numeroVueltaAnterior) {
                     if (DatosPartida.instancia.modoJuego == EModoJuego.timeAttack) {
-                        ControlTiempoRegresivo progresivo = GetComponent<ControlTiempoRegresivo>();
-                        if (progresivo != null) {
-                            progresivo.incrementarTiempoPorVuelta();
+                        ControlTiempoRegresivo regresivo = GetComponent<ControlTiempoRegresivo>();
+                        if (regresivo != null) {
+                            regresivo.incrementarTiempoPorVuelta();
                         }                        
                     }                                        
                 }
