@@ -7,17 +7,17 @@ public class AjusteCamaraPortada : MonoBehaviour {
 		int width = Screen.width; 
 		int height = Screen.height;
 
-		float relationAspectMedida = (width / (height * 1.0f));
+		float relacionAspecto = (width / (height * 1.0f));
 
-		if (relationAspectMedida > 2.8f)
+		if (relacionAspecto > 2.8f)
 		{
 			transform.position = new Vector3(transform.position.x, transform.position.y, -7f);
 		}
-		else if(relationAspectMedida > 2.34f)
+		else if(relacionAspecto > 2.34f)
 		{
 			transform.position = new Vector3(transform.position.x, transform.position.y, -8f);
 		}
-		else if(relationAspectMedida > 1.5f)
+		else if(relacionAspecto > 1.5f)
 		{
 			//16:9
 			transform.position = new Vector3(transform.position.x, transform.position.y, -10f);

@@ -76,8 +76,8 @@ public class AdministradorInput : MonoBehaviour
         {
             if(panelJugadores.transform.Find("PanelJugador-"+(i+1).ToString("00"))!=null)
             {
-                GameObject temp = panelJugadores.transform.Find("PanelJugador-"+(i+1).ToString("00")).gameObject;
-                listaPanelesJugadores.Add(temp);
+                GameObject panelJugador = panelJugadores.transform.Find("PanelJugador-"+(i+1).ToString("00")).gameObject;
+                listaPanelesJugadores.Add(panelJugador);
             }
             else
             {
@@ -88,8 +88,8 @@ public class AdministradorInput : MonoBehaviour
         listaGuiAcciones=new List<GUIAcciones>();
         for(int i=0; i<listaPanelesJugadores.Count; i++)
         {
-            GUIAcciones tempGUIAcciones = listaPanelesJugadores[i].GetComponentInChildren<GUIAcciones>();
-            listaGuiAcciones.Add(tempGUIAcciones);
+            GUIAcciones guiAccion = listaPanelesJugadores[i].GetComponentInChildren<GUIAcciones>();
+            listaGuiAcciones.Add(guiAccion);
         }
     }
 
